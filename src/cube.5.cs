@@ -1,0 +1,1186 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public partial class cube : MonoBehaviour
+{
+	/// <summary>
+	/// Only type 4 is handled. An active rainbow base is removed from the board; an inactive one is
+	/// queued to change state with its indices.
+	/// </summary>
+	public void eliminateBaseCell_multi(sElimBaseMultiItem it)
+	{
+		GameObject gameObject = baseMatrix[(int)it.pos.x][(int)it.pos.y];
+		if (it.type == 4)
+		{
+			ele_rainbow4 component = gameObject.GetComponent<ele_rainbow4>();
+			if (component.rainbowActive())
+			{
+				elimedJellys_destroy.Add(gameObject);
+				baseMatrix[(int)it.pos.x][(int)it.pos.y] = null;
+			}
+			else
+			{
+				sMultiTransformItem item = new sMultiTransformItem();
+				item.pos = it.pos;
+				item.indexs.AddRange(it.indexs);
+				item.type = eElimTransType.ETM_BASE_RB4;
+				elimedbase_transform_multi.Add(item);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Counts the up cell toward the level goals before deciding whether it is destroyed now or
+	/// only changes state.
+	/// </summary>
+	public void eliminateUpCell(Vector3 pos)
+	{
+		GameObject gameObject = upMatrix[(int)pos.x][(int)pos.y];
+		setTarget(gameObject, 1);
+		if (canDestroy(gameObject))
+		{
+			elimedJellys_destroy.Add(gameObject);
+			upMatrix[(int)pos.x][(int)pos.y] = null;
+		}
+		else
+		{
+			elimedup_transform.Add(pos);
+		}
+	}
+
+	private void doEliminateAdd()
+	{
+		for (int i = 0; i < elimpropAddlist.Count; i++)
+		{
+			ElimPropAddItem elimPropAddItem = elimpropAddlist[i];
+			Vector2 pos = elimPropAddItem.pos;
+			// Only empty cells that are neither passed nor blocked get a new special piece.
+			if (!(matrix[(int)pos.x][(int)pos.y] != null) && !isPassed(0, (int)pos.x, (int)pos.y) && !isBlock(0, (int)pos.x, (int)pos.y))
+			{
+				addEliminateCell(elimPropAddItem);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Places a special piece only on an empty cell. A negative index picks a random colour first;
+	/// index % 20 keeps the colour in 0..19, and the offset picks the kind, so index 23 as a
+	/// horizontal line gives 3 + 100 = 103.
+	/// </summary>
+	private void addEliminateCell(ElimPropAddItem item)
+	{
+		int num = (int)item.pos.x;
+		int num2 = (int)item.pos.y;
+		if (!(matrix[num][num2] != null))
+		{
+			if (item.index < 0)
+			{
+				item.index = getRandomJellyIndex(false);
+			}
+			switch (item.type)
+			{
+			case eElimPropType.EP_RAINBOW:
+				makejelly_fix(num, num2, 0);
+				break;
+			case eElimPropType.EP_LINE_HOR:
+				makejelly_fix(num, num2, item.index % 20 + 100);
+				break;
+			case eElimPropType.EP_LINE_VER:
+				makejelly_fix(num, num2, item.index % 20 + 120);
+				break;
+			case eElimPropType.EP_CRACKER:
+				makejelly_fix(num, num2, item.index % 20 + 20);
+				break;
+			case eElimPropType.EP_CROSS:
+				makejelly_fix(num, num2, item.index % 20 + 80);
+				break;
+			case eElimPropType.EP_NORMAL:
+				makejelly_fix(num, num2, item.index % 20);
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Lowers the goal count for the target group holding obj's name, never below zero; objects in
+	/// no group, or null, change nothing.
+	/// </summary>
+	private void setTarget(GameObject obj, int count)
+	{
+		if (null == obj)
+		{
+			return;
+		}
+		// -10000 marks "no group found"; a real group key of -10000 would be treated as missing.
+		int num = -10000;
+		foreach (KeyValuePair<int, List<string>> targetNameGroup in targetNameGroups)
+		{
+			if (targetNameGroup.Value.Contains(obj.name))
+			{
+				num = targetNameGroup.Key;
+				break;
+			}
+		}
+		if (num == -10000)
+		{
+			return;
+		}
+		for (int i = 0; i < levelsc.target.Count; i++)
+		{
+			if (levelsc.target[i].targetindex == num)
+			{
+				levelsc.target[i].leftNumber -= count;
+				if (levelsc.target[i].leftNumber < 0)
+				{
+					levelsc.target[i].leftNumber = 0;
+				}
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Checks the row after a swap at (rowindex, colindex). Within the stretch bounded by blocks,
+	/// each cell is first checked for a vertical run through it, then the whole row is scanned for
+	/// horizontal runs that are merged with those vertical ones where they cross.
+	/// </summary>
+	private void calRowElim(int rowindex, int colindex)
+	{
+		List<ElimItem> list = new List<ElimItem>();
+		int num = 0;
+		int num2 = num_col - 1;
+		// num and num2 end as the first and last columns between the nearest blocking cells on
+		// either side, inclusive.
+		for (int num3 = colindex; num3 >= 0; num3--)
+		{
+			if (isBlock(0, rowindex, num3) || isBlockEle(0, rowindex, num3) || isFallingEle(rowindex, num3))
+			{
+				num = num3 + 1;
+				break;
+			}
+		}
+		for (int i = colindex; i < num_col; i++)
+		{
+			if (isBlock(0, rowindex, i) || isBlockEle(0, rowindex, i) || isFallingEle(rowindex, i))
+			{
+				num2 = i - 1;
+				break;
+			}
+		}
+		for (int j = num; j <= num2; j++)
+		{
+			if (isPassed(0, rowindex, j) || isPassedEle(rowindex, j))
+			{
+				continue;
+			}
+			GameObject gameObject = matrix[rowindex][j];
+			if (!(null == gameObject))
+			{
+				int num4 = rowindex;
+				int num5 = rowindex;
+				int num6 = rowindex - 1;
+				GameObject obj = gameObject;
+				while (num6 >= 0)
+				{
+					if (isUpEle(num6, j))
+					{
+						break;
+					}
+					GameObject gameObject2 = matrix[num6][j];
+					if (null == gameObject2)
+					{
+						break;
+					}
+					if (!compareElim(obj, gameObject2))
+					{
+						break;
+					}
+					num4 = num6;
+					obj = gameObject2;
+					num6--;
+				}
+				int num7 = rowindex + 1;
+				GameObject obj2 = gameObject;
+				while (num7 < num_row)
+				{
+					if (isUpEle(num7, j))
+					{
+						break;
+					}
+					GameObject gameObject3 = matrix[num7][j];
+					if (null == gameObject3)
+					{
+						break;
+					}
+					if (!compareElim(obj2, gameObject3))
+					{
+						break;
+					}
+					num5 = num7;
+					obj2 = gameObject3;
+					num7++;
+				}
+				int num8 = num5 - num4 + 1;
+				if (num8 >= 3)
+				{
+					ElimItem elimItem = new ElimItem();
+					for (int k = num4; k <= num5; k++)
+					{
+						elimItem.poss.Add(new Vector2(k, j));
+					}
+					if (num8 == 3)
+					{
+						elimItem.type = eElimType.ET_THREE;
+					}
+					else if (num8 == 4)
+					{
+						elimItem.type = eElimType.ET_FOUR_VER;
+					}
+					else
+					{
+						elimItem.type = eElimType.ET_FIVE;
+					}
+					list.Add(elimItem);
+				}
+			}
+		}
+		int num9 = 1;
+		// The scan starts with count 1 at column 0 even if that cell is empty; compareElim then
+		// decides whether column 1 joins it.
+		GameObject left = matrix[rowindex][0];
+		for (int l = 1; l < num_col; l++)
+		{
+			if (isUpEle(rowindex, l))
+			{
+				continue;
+			}
+			GameObject gameObject4 = matrix[rowindex][l];
+			if (!(gameObject4 == null))
+			{
+				if (compareElim(gameObject4, left))
+				{
+					num9++;
+					left = gameObject4;
+					continue;
+				}
+				// A run of two is passed on but calRowElim_addrowElim discards anything under
+				// three.
+				if (num9 >= 2)
+				{
+					calRowElim_addrowElim(rowindex, l, num9, ref list);
+				}
+				num9 = 1;
+				left = gameObject4;
+			}
+		}
+		if (num9 >= 2)
+		{
+			// num_col is the exclusive end for a run reaching the last column.
+			calRowElim_addrowElim(rowindex, num_col, num9, ref list);
+		}
+		int num10 = 0;
+		while (num10 < list.Count)
+		{
+			// Mode 0 is a row check; matches that calElimPropAdd turns into a new special piece
+			// leave the plain list.
+			if (calElimPropAdd(0, rowindex, colindex, list[num10]))
+			{
+				list.RemoveAt(num10);
+			}
+			else
+			{
+				num10++;
+			}
+		}
+		elimlist.AddRange(list);
+	}
+
+	/// <summary>
+	/// coli is one past the last column of the run; a run touching an existing match joins it
+	/// rather than adding a new item.
+	/// </summary>
+	private void calRowElim_addrowElim(int rowindex, int coli, int rowcount, ref List<ElimItem> rowElims)
+	{
+		if (rowcount < 3)
+		{
+			return;
+		}
+		bool flag = false;
+		List<int> list = new List<int>();
+		for (int i = 0; i < rowcount; i++)
+		{
+			Vector2 poss = new Vector2(rowindex, coli - i - 1);
+			elimContainPoss(rowElims, poss, ref list);
+			if (list.Count > 0)
+			{
+				flag = true;
+				break;
+			}
+		}
+		if (flag)
+		{
+			int index = getCrossType(ref rowElims, list, rowcount);
+			for (int j = 0; j < rowcount; j++)
+			{
+				Vector2 item = new Vector2(rowindex, coli - j - 1);
+				rowElims[index].poss.Add(item);
+			}
+			return;
+		}
+		ElimItem elimItem = new ElimItem();
+		for (int k = 0; k < rowcount; k++)
+		{
+			Vector2 item2 = new Vector2(rowindex, coli - k - 1);
+			elimItem.poss.Add(item2);
+		}
+		if (rowcount == 3)
+		{
+			elimItem.type = eElimType.ET_THREE;
+		}
+		else if (rowcount == 4)
+		{
+			elimItem.type = eElimType.ET_FOUR_VER;
+		}
+		else
+		{
+			elimItem.type = eElimType.ET_FIVE;
+		}
+		rowElims.Add(elimItem);
+	}
+
+	/// <summary>
+	/// The column counterpart of calRowElim, checking the swapped column at colindex from rowindex.
+	/// </summary>
+	private void calColElim(int rowindex, int colindex)
+	{
+		List<ElimItem> list = new List<ElimItem>();
+		int num = 0;
+		int num2 = num_row - 1;
+		for (int num3 = rowindex; num3 >= 0; num3--)
+		{
+			if (isBlock(1, num3, colindex) || isBlockEle(1, num3, colindex) || isFallingEle(num3, colindex))
+			{
+				num = num3 + 1;
+				break;
+			}
+		}
+		for (int i = rowindex; i < num_row; i++)
+		{
+			if (isBlock(1, i, colindex) || isBlockEle(1, i, colindex) || isFallingEle(i, colindex))
+			{
+				num2 = i - 1;
+				break;
+			}
+		}
+		for (int j = num; j <= num2; j++)
+		{
+			if (isPassed(1, j, colindex) || isPassedEle(j, colindex))
+			{
+				continue;
+			}
+			GameObject gameObject = matrix[j][colindex];
+			if (!(null == gameObject))
+			{
+				int num4 = colindex;
+				int num5 = colindex;
+				int num6 = colindex - 1;
+				GameObject obj = gameObject;
+				while (num6 >= 0)
+				{
+					if (isUpEle(j, num6))
+					{
+						break;
+					}
+					GameObject gameObject2 = matrix[j][num6];
+					if (null == gameObject2)
+					{
+						break;
+					}
+					if (!compareElim(obj, gameObject2))
+					{
+						break;
+					}
+					num4 = num6;
+					obj = gameObject2;
+					num6--;
+				}
+				int num7 = colindex + 1;
+				GameObject obj2 = gameObject;
+				while (num7 < num_col)
+				{
+					if (isUpEle(j, num7))
+					{
+						break;
+					}
+					GameObject gameObject3 = matrix[j][num7];
+					if (null == gameObject3)
+					{
+						break;
+					}
+					if (!compareElim(obj2, gameObject3))
+					{
+						break;
+					}
+					num5 = num7;
+					obj2 = gameObject3;
+					num7++;
+				}
+				int num8 = num5 - num4 + 1;
+				if (num8 >= 3)
+				{
+					ElimItem elimItem = new ElimItem();
+					for (int k = num4; k <= num5; k++)
+					{
+						// Positions are (row, column), the same layout as matrix[row][col].
+						elimItem.poss.Add(new Vector3((float)j, (float)k));
+					}
+					if (num8 == 3)
+					{
+						elimItem.type = eElimType.ET_THREE;
+					}
+					else if (num8 == 4)
+					{
+						elimItem.type = eElimType.ET_FOUR_HOR;
+					}
+					else
+					{
+						elimItem.type = eElimType.ET_FIVE;
+					}
+					list.Add(elimItem);
+				}
+			}
+		}
+		int num9 = 1;
+		GameObject left = matrix[0][colindex];
+		for (int l = 1; l < num_row; l++)
+		{
+			if (isUpEle(l, colindex))
+			{
+				continue;
+			}
+			GameObject gameObject4 = matrix[l][colindex];
+			if (!(gameObject4 == null))
+			{
+				if (compareElim(gameObject4, left))
+				{
+					num9++;
+					left = gameObject4;
+					continue;
+				}
+				if (num9 >= 2)
+				{
+					calColElim_addcolElim(l, colindex, num9, ref list);
+				}
+				num9 = 1;
+				left = gameObject4;
+			}
+		}
+		if (num9 >= 2)
+		{
+			calColElim_addcolElim(num_row, colindex, num9, ref list);
+		}
+		int num10 = 0;
+		while (num10 < list.Count)
+		{
+			if (calElimPropAdd(1, rowindex, colindex, list[num10]))
+			{
+				list.RemoveAt(num10);
+			}
+			else
+			{
+				num10++;
+			}
+		}
+		elimlist.AddRange(list);
+	}
+
+	/// <summary>
+	/// rowi is one past the last row of the run; a run touching an earlier match in the list is
+	/// merged into it instead of added.
+	/// </summary>
+	private void calColElim_addcolElim(int rowi, int colindex, int colcount, ref List<ElimItem> colElims)
+	{
+		if (colcount < 3)
+		{
+			return;
+		}
+		bool flag = false;
+		List<int> list = new List<int>();
+		for (int i = 0; i < colcount; i++)
+		{
+			Vector2 poss = new Vector2(rowi - i - 1, colindex);
+			elimContainPoss(colElims, poss, ref list);
+			if (list.Count > 0)
+			{
+				flag = true;
+				break;
+			}
+		}
+		if (flag)
+		{
+			int index = getCrossType(ref colElims, list, colcount);
+			for (int j = 0; j < colcount; j++)
+			{
+				Vector2 item = new Vector2(rowi - j - 1, colindex);
+				colElims[index].poss.Add(item);
+			}
+			return;
+		}
+		ElimItem elimItem = new ElimItem();
+		for (int k = 0; k < colcount; k++)
+		{
+			Vector2 item2 = new Vector2(rowi - k - 1, colindex);
+			elimItem.poss.Add(item2);
+		}
+		if (colcount == 3)
+		{
+			elimItem.type = eElimType.ET_THREE;
+		}
+		else if (colcount == 4)
+		{
+			elimItem.type = eElimType.ET_FOUR_VER;
+		}
+		else
+		{
+			elimItem.type = eElimType.ET_FIVE;
+		}
+		colElims.Add(elimItem);
+	}
+
+	/// <summary>
+	/// Scans every row and then every column for runs of three or more. Column runs that share a
+	/// cell with an earlier row run are merged into it by calMatrixElim_addColElim.
+	/// </summary>
+	private void calMatrixElim(bool canCross = false)
+	{
+		int num = 1;
+		GameObject gameObject = null;
+		List<ElimItem> list = new List<ElimItem>();
+		for (int i = 0; i < num_row; i++)
+		{
+			num = 1;
+			gameObject = null;
+			for (int j = 0; j < num_col; j++)
+			{
+				GameObject gameObject2 = matrix[i][j];
+				// Empty cells and cells under an up element break a run; the run ending there is
+				// flushed only if it reached three.
+				if (gameObject2 == null || isUpEle(i, j))
+				{
+					if (num >= 3)
+					{
+						calMatrixElim_addRowElim(i, j, num, ref list);
+					}
+					num = 1;
+					gameObject = null;
+				}
+				else if (compareElim(gameObject2, gameObject))
+				{
+					num++;
+					gameObject = gameObject2;
+				}
+				else
+				{
+					if (num >= 2)
+					{
+						calMatrixElim_addRowElim(i, j, num, ref list);
+					}
+					num = 1;
+					gameObject = gameObject2;
+				}
+			}
+			if (num >= 2)
+			{
+				calMatrixElim_addRowElim(i, num_col, num, ref list);
+			}
+		}
+		for (int k = 0; k < num_col; k++)
+		{
+			num = 1;
+			gameObject = null;
+			for (int l = 0; l < num_row; l++)
+			{
+				GameObject gameObject3 = matrix[l][k];
+				if (gameObject3 == null || isUpEle(l, k))
+				{
+					if (num >= 3)
+					{
+						calMatrixElim_addColElim(l, k, num, ref list);
+					}
+					num = 1;
+					gameObject = null;
+					continue;
+				}
+				if (compareElim(gameObject3, gameObject))
+				{
+					num++;
+					gameObject = gameObject3;
+				}
+				else
+				{
+					if (num >= 2)
+					{
+						calMatrixElim_addColElim(l, k, num, ref list);
+					}
+					// Unlike the row scan, the previous piece is set after the branch for every
+					// non-empty cell, so a mismatched piece still starts the next run.
+					num = 1;
+				}
+				gameObject = gameObject3;
+			}
+			if (num >= 2)
+			{
+				calMatrixElim_addColElim(num_row, k, num, ref list);
+			}
+		}
+		int num2 = 0;
+		while (num2 < list.Count)
+		{
+			// Mode 2 marks a whole-board scan; matches turned into new special pieces by
+			// calElimPropAdd are taken out of the plain match list.
+			if (calElimPropAdd(2, 0, 0, list[num2]))
+			{
+				list.RemoveAt(num2);
+			}
+			else
+			{
+				num2++;
+			}
+		}
+		elimlist.AddRange(list);
+		for (int m = 0; m < num_col; m++)
+		{
+			int num3 = 0;
+			// Skips the passed or blocked cells at the top of each column to find its first
+			// playable cell; a falling element there becomes a raindrop clear.
+			for (; num3 < num_row && (isPassed(0, num3, m) || isBlock(0, num3, m)); num3++)
+			{
+			}
+			if (num3 < num_row && isFallingEle(num3, m))
+			{
+				ElimItem elimItem = new ElimItem();
+				elimItem.type = eElimType.ET_E_RAINDROP;
+				elimItem.poss.Add(new Vector2(num3, m));
+				elimlist.Add(elimItem);
+			}
+		}
+	}
+
+	/// <summary>
+	/// coli is the exclusive end of the run: count 3 ending before column 5 gives columns 4, 3 and
+	/// 2.
+	/// </summary>
+	private void calMatrixElim_addRowElim(int rowi, int coli, int count, ref List<ElimItem> matrixElims)
+	{
+		if (count >= 3)
+		{
+			ElimItem elimItem = new ElimItem();
+			for (int i = 0; i < count; i++)
+			{
+				elimItem.poss.Add(new Vector2(rowi, coli - i - 1));
+			}
+			if (count == 3)
+			{
+				elimItem.type = eElimType.ET_THREE;
+			}
+			else if (count == 4)
+			{
+				elimItem.type = eElimType.ET_FOUR_HOR;
+			}
+			else if (count > 4)
+			{
+				elimItem.type = eElimType.ET_FIVE;
+			}
+			matrixElims.Add(elimItem);
+		}
+	}
+
+	/// <summary>
+	/// rowi is the exclusive end of the run, so the run covers rows rowi - count to rowi - 1.
+	/// </summary>
+	private void calMatrixElim_addColElim(int rowi, int coli, int count, ref List<ElimItem> matrixElims)
+	{
+		if (count >= 3)
+		{
+			bool flag = false;
+			List<int> list = new List<int>();
+			for (int i = 0; i < count; i++)
+			{
+				Vector2 poss = new Vector2(rowi - i - 1, coli);
+				elimContainPoss(matrixElims, poss, ref list);
+				if (list.Count > 0)
+				{
+					flag = true;
+					break;
+				}
+			}
+			if (flag)
+			{
+				// An L or T shape: the column cells join the existing match, whose type
+				// getCrossType decides.
+				int index = getCrossType(ref matrixElims, list, count);
+				for (int j = 0; j < count; j++)
+				{
+					Vector2 item = new Vector2(rowi - j - 1, coli);
+					matrixElims[index].poss.Add(item);
+				}
+				return;
+			}
+			ElimItem elimItem = new ElimItem();
+			for (int k = 0; k < count; k++)
+			{
+				Vector2 item2 = new Vector2(rowi - k - 1, coli);
+				elimItem.poss.Add(item2);
+			}
+			if (count == 3)
+			{
+				elimItem.type = eElimType.ET_THREE;
+			}
+			else if (count == 4)
+			{
+				elimItem.type = eElimType.ET_FOUR_VER;
+			}
+			else
+			{
+				elimItem.type = eElimType.ET_FIVE;
+			}
+			matrixElims.Add(elimItem);
+		}
+	}
+
+	/// <summary>
+	/// True only when the row run holds the column run's column and the column run holds the row
+	/// run's row; both lists must be non-empty.
+	/// </summary>
+	private bool calElimIntersect(List<Vector2> rowElim, List<Vector2> colElim)
+	{
+		int num = (int)rowElim[0].x;
+		int num2 = (int)colElim[0].y;
+		bool flag = false;
+		for (int i = 0; i < rowElim.Count; i++)
+		{
+			if ((int)rowElim[i].y == num2)
+			{
+				flag = true;
+				break;
+			}
+		}
+		bool flag2 = false;
+		if (flag)
+		{
+			for (int j = 0; j < colElim.Count; j++)
+			{
+				if ((int)colElim[j].x == num)
+				{
+					flag2 = true;
+					break;
+				}
+			}
+		}
+		if (flag && flag2)
+		{
+			return true;
+		}
+		return false;
+	}
+
+	private void calPropElim()
+	{
+		foreach (ElimItem item in elimlist)
+		{
+			foreach (Vector2 pos in item.poss)
+			{
+				GameObject gameObject = matrix[(int)pos.x][(int)pos.y];
+				if (!(null == gameObject))
+				{
+					eElimPropType elimPropType = getElimPropType(gameObject.name);
+					// Zero is the plain, non-special piece type.
+					if (elimPropType != 0)
+					{
+						addPropElim(new Vector3(pos.x, pos.y), elimPropType);
+					}
+				}
+			}
+		}
+		foreach (ElimPropAddItem elimpropAdd in elimpropAddlist)
+		{
+			List<Vector2> elimposs = elimpropAdd.elimposs;
+			foreach (Vector2 item2 in elimposs)
+			{
+				GameObject gameObject2 = matrix[(int)item2.x][(int)item2.y];
+				if (!(null == gameObject2))
+				{
+					eElimPropType elimPropType2 = getElimPropType(gameObject2.name);
+					if (elimPropType2 != 0)
+					{
+						addPropElim(new Vector3(item2.x, item2.y), elimPropType2);
+					}
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// The bomb's own cell is kept as propPos and is not added to poss.
+	/// </summary>
+	private void addPropElim(Vector3 pos, eElimPropType proptype)
+	{
+		ElimPropItem elimPropItem = new ElimPropItem();
+		elimPropItem.propPos = pos;
+		elimPropItem.type = proptype;
+		List<Vector2> list = new List<Vector2>();
+		if (elimPropItem.type == eElimPropType.EP_LINE_HOR)
+		{
+			addBombElim_line_hor(pos, ref list);
+		}
+		else if (elimPropItem.type == eElimPropType.EP_LINE_VER)
+		{
+			addBombElim_line_ver(pos, ref list);
+		}
+		else if (elimPropItem.type == eElimPropType.EP_CROSS)
+		{
+			// Radius 100 never trims within range 10, so a cross bomb covers up to 10 cells along
+			// each of its four arms.
+			addBombElim(pos, ref list, 10, 100f, bCross: true);
+		}
+		else if (elimPropItem.type == eElimPropType.EP_CRACKER)
+		{
+			addBombElim(pos, ref list, 10, 2.2f);
+		}
+		elimPropItem.poss = list;
+		elimproplist.Add(elimPropItem);
+		// Any special piece caught in this bomb's area is set off in turn, so bombs chain
+		// recursively until no new cells are found.
+		for (int i = 0; i < list.Count; i++)
+		{
+			Vector2 vector = list[i];
+			GameObject gameObject = matrix[(int)vector.x][(int)vector.y];
+			if (!(null == gameObject))
+			{
+				eElimPropType elimPropType = getElimPropType(gameObject.name);
+				if (elimPropType != 0)
+				{
+					addPropElim(vector, elimPropType);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Cells within bombrange on both axes and at most bombrad away are added; the centre is always
+	/// skipped. With bCross only offsets on the row or column through pos count.
+	/// </summary>
+	private void addBombElim(Vector3 pos, ref List<Vector2> poss, int bombrange, float bombrad = 10f, bool bCross = false)
+	{
+		for (int i = -bombrange; i <= bombrange; i++)
+		{
+			for (int j = -bombrange; j <= bombrange; j++)
+			{
+				if ((i != 0 || j != 0) && (!bCross || i == 0 || j == 0))
+				{
+					float num = Mathf.Sqrt(i * i + j * j);
+					if (!(num > bombrad))
+					{
+						int posxindex = (int)pos.x + i;
+						int posyindex = (int)pos.y + j;
+						addBombElim_add(posxindex, posyindex, ref poss);
+					}
+				}
+			}
+		}
+	}
+
+	private void addBombElim_line_hor(Vector3 pos, ref List<Vector2> poss)
+	{
+		for (int i = 0; i < num_col; i++)
+		{
+			if (i != (int)pos.y)
+			{
+				int posxindex = (int)pos.x;
+				int posyindex = i;
+				addBombElim_add(posxindex, posyindex, ref poss);
+			}
+		}
+	}
+
+	private void addBombElim_line_ver(Vector3 pos, ref List<Vector2> poss)
+	{
+		for (int i = 0; i < num_row; i++)
+		{
+			if (i != (int)pos.x)
+			{
+				int posxindex = i;
+				int posyindex = (int)pos.y;
+				addBombElim_add(posxindex, posyindex, ref poss);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Returns false and adds nothing for cells off the board, blocked, already passed, empty,
+	/// holding a destroyable element, or already in a match or bomb area, so each cell enters at
+	/// most one bomb area.
+	/// </summary>
+	private bool addBombElim_add(int posxindex, int posyindex, ref List<Vector2> poss)
+	{
+		if (posxindex < 0 || posxindex >= num_row)
+		{
+			return false;
+		}
+		if (posyindex < 0 || posyindex >= num_col)
+		{
+			return false;
+		}
+		if (isBlock(0, posxindex, posyindex))
+		{
+			return false;
+		}
+		if (isPassed(0, posxindex, posyindex))
+		{
+			return false;
+		}
+		GameObject gameObject = matrix[posxindex][posyindex];
+		if (gameObject == null)
+		{
+			return false;
+		}
+		if (elimEle_jellyDestroy.Contains(gameObject.name))
+		{
+			return false;
+		}
+		Vector2 vector = new Vector2(posxindex, posyindex);
+		// Excluding cells already in a match or another bomb area is also what stops addPropElim
+		// from recursing forever when two bombs sit in each other's range.
+		if (elimContainPos(elimlist, vector) != -1)
+		{
+			return false;
+		}
+		if (elimPropContainPos(vector) != -1)
+		{
+			return false;
+		}
+		poss.Add(vector);
+		return true;
+	}
+
+	/// <summary>
+	/// Matched cells and added special-piece cells only affect adjacent blockers, while bombs reach
+	/// along their full area, so the two kinds of sources use different ranges.
+	/// </summary>
+	private void calEleElim()
+	{
+		for (int i = 0; i < elimlist.Count; i++)
+		{
+			for (int j = 0; j < elimlist[i].poss.Count; j++)
+			{
+				Vector2 vector = elimlist[i].poss[j];
+				if (isNormalJelly((int)vector.x, (int)vector.y))
+				{
+					// Each plain piece in a match touches its four orthogonal neighbours only:
+					// range 1 with bcross gives offsets (±1,0) and (0,±1).
+					addEleElim(eElimPropType.EP_NULL, elimlist[i].poss[j], 1, 10f, bcross: true);
+				}
+			}
+		}
+		for (int k = 0; k < elimpropAddlist.Count; k++)
+		{
+			for (int l = 0; l < elimpropAddlist[k].elimposs.Count; l++)
+			{
+				Vector2 vector2 = elimpropAddlist[k].elimposs[l];
+				if (isNormalJelly((int)vector2.x, (int)vector2.y))
+				{
+					addEleElim(eElimPropType.EP_NULL, elimpropAddlist[k].elimposs[l], 1, 10f, bcross: true);
+				}
+			}
+		}
+		for (int m = 0; m < elimproplist.Count; m++)
+		{
+			ElimPropItem elimPropItem = elimproplist[m];
+			switch (elimPropItem.type)
+			{
+			case eElimPropType.EP_LINE_HOR:
+				// A horizontal line bomb hits elements along its own row out to 10 cells each
+				// side; linetype 0 filters to offsets with i == 0.
+				addEleElim(elimPropItem.type, elimPropItem.propPos, 10, 10f, bcross: false, 0);
+				break;
+			case eElimPropType.EP_LINE_VER:
+				addEleElim(elimPropItem.type, elimPropItem.propPos, 10, 10f, bcross: false, 1);
+				break;
+			case eElimPropType.EP_CRACKER:
+				// Radius 2.2 within range 10 keeps offsets whose distance is at most 2.2, a
+				// diamond-like blob that includes (2,1) at about 2.24? No: sqrt(5) is about 2.236,
+				// so (2,1) is excluded and (2,0), (1,1) are included.
+				addEleElim(elimPropItem.type, elimPropItem.propPos, 10, 2.2f);
+				break;
+			case eElimPropType.EP_CROSS:
+				addEleElim(elimPropItem.type, elimPropItem.propPos, 10, 100f, bcross: true);
+				break;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Queues the destroyable elements around pos within a square of half-width range and a
+	/// Euclidean radius rad. bcross keeps only the row and column through pos; linetype 0 keeps
+	/// only the same row (i == 0), 1 only the same column (j == 0), and 2 applies no line limit.
+	/// </summary>
+	private void addEleElim(eElimPropType proptype, Vector2 pos, int range, float rad = 10f, bool bcross = false, int linetype = 2)
+	{
+		for (int i = -range; i <= range; i++)
+		{
+			for (int j = -range; j <= range; j++)
+			{
+				if (i == 0 && j == 0)
+				{
+					continue;
+				}
+				if (bcross && i != 0 && j != 0)
+				{
+					continue;
+				}
+				if (linetype == 0 && i != 0)
+				{
+					continue;
+				}
+				if (linetype == 1 && j != 0)
+				{
+					continue;
+				}
+				float num = Mathf.Sqrt(i * i + j * j);
+				if (!(num > rad))
+				{
+					int num2 = (int)pos.x + i;
+					int num3 = (int)pos.y + j;
+					if (num2 < 0 || num2 >= num_row)
+					{
+						continue;
+					}
+					if (num3 < 0 || num3 >= num_col)
+					{
+						continue;
+					}
+					GameObject gameObject = matrix[num2][num3];
+					if (!(null == gameObject) && elimEle_jellyDestroy.Contains(gameObject.name))
+					{
+						Vector3 vector = new Vector3(num2, num3, 0f);
+						// A blocker cell is queued only once and only if no match, bomb area or
+						// earlier element entry already claims it, so the same cell is never
+						// counted twice in one pass.
+						bool flag = false;
+						for (int k = 0; k < elimlist.Count; k++)
+						{
+							if (elimlist[k].poss.Contains(vector))
+							{
+								flag = true;
+								break;
+							}
+						}
+						if (!flag)
+						{
+							for (int l = 0; l < elimproplist.Count; l++)
+							{
+								ElimPropItem elimPropItem = elimproplist[l];
+								if (elimPropItem.poss.Contains(vector))
+								{
+									flag = true;
+									break;
+								}
+							}
+							if (!flag)
+							{
+								for (int m = 0; m < elimelelist.Count; m++)
+								{
+									Vector2 pos2 = elimelelist[m].pos;
+									// The candidate is a Vector3 with z = 0, so it is cast to
+									// Vector2 to compare against stored element positions.
+									if (pos2 == (Vector2)vector)
+									{
+										flag = true;
+										break;
+									}
+								}
+								if (!flag)
+								{
+									if (isSameColorEle(gameObject))
+									{
+										GameObject gameObject2 = matrix[(int)pos.x][(int)pos.y];
+										int num4 = MagicElim.jellyName2Index[gameObject2.name];
+										ele_sameColor component = gameObject.GetComponent<ele_sameColor>();
+										// A positive index up to 20 is used directly as the
+										// same-colour action; zero and negatives leave actionIndex
+										// untouched.
+										if (num4 > 0 && num4 <= 20)
+										{
+											component.actionIndex = num4;
+										}
+										else if (num4 > 0)
+										{
+											// Indices above 20 fold back with modulo 21, so index
+											// 101 gives action index 101 % 21 = 17.
+											component.actionIndex = num4 % 21;
+										}
+									}
+									ElimEleItem elimEleItem = new ElimEleItem();
+									elimEleItem.propType = proptype;
+									elimEleItem.pos = new Vector2(num2, num3);
+									elimelelist.Add(elimEleItem);
+								}
+							}
+						}
+					}
+				}
+			}
+		}
+	}
+
+	private void calBaseElim()
+	{
+		rainbowPosList.Clear();
+		for (int i = 0; i < num_row; i++)
+		{
+			for (int j = 0; j < num_col; j++)
+			{
+				// Only cells whose base object is named "ele_rainbow4(Clone)" are recorded, so the
+				// list is rebuilt from scratch on every call and a renamed prefab would never be
+				// picked up.
+				if (!(baseMatrix[i][j] == null) && baseMatrix[i][j].name == "ele_rainbow4(Clone)")
+				{
+					sRainbowPosItem item = new sRainbowPosItem();
+					item.type = 4;
+					item.objpos = new Vector2(i, j);
+					ele_rainbow4 component = baseMatrix[i][j].GetComponent<ele_rainbow4>();
+					List<Vector2> poss = new List<Vector2>();
+					component.getmask(ref poss);
+					item.poss.AddRange(poss);
+					rainbowPosList.Add(item);
+				}
+			}
+		}
+		for (int k = 0; k < elimlist.Count; k++)
+		{
+			for (int l = 0; l < elimlist[k].poss.Count; l++)
+			{
+				Vector2 item2 = elimlist[k].poss[l];
+				calBaseElim_add(item2);
+			}
+		}
+		for (int m = 0; m < elimpropAddlist.Count; m++)
+		{
+			for (int n = 0; n < elimpropAddlist[m].elimposs.Count; n++)
+			{
+				Vector2 item3 = elimpropAddlist[m].elimposs[n];
+				calBaseElim_add(item3);
+			}
+		}
+		for (int num = 0; num < elimproplist.Count; num++)
+		{
+			List<Vector2> poss2 = elimproplist[num].poss;
+			for (int num2 = 0; num2 < poss2.Count; num2++)
+			{
+				Vector2 item4 = poss2[num2];
+				calBaseElim_add(item4);
+			}
+		}
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class snowAnim : MonoBehaviour {
+    public Rigidbody2D[] rigid_pieces;
+
+    void Start()
+    {
+        for(int i=0; i<rigid_pieces.Length; i++)
+        {
+            // Each piece gets a random sideways kick and an upward bias of 2.
+            rigid_pieces[i].AddForce(new Vector2(Random.Range(-2.5f, 2.5f), Random.Range(-2.5f, 2.5f) + 2.0f), ForceMode2D.Impulse);
+        }
+        // Effect object is destroyed 3.5 s after spawning.
+        Invoke("removeSelf", 3.5f);
+    }
+
+    private void removeSelf()
+    {
+        Destroy(gameObject);
+    }
+
+}
