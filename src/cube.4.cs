@@ -183,7 +183,7 @@ public partial class cube : MonoBehaviour
                     e.transform.SetParent(transform);
                     e.transform.localPosition = jelly.transform.localPosition;
                     e.GetComponent<Animator>().Play("sweetStickAnim1");
-                    audioSc.playele_sweetstick();
+                    audioSc.playele_sweetstick(0);
                 }
                 else if(jelly.name == constStr_baseEle1)
                 {

@@ -1147,7 +1147,7 @@ public partial class cube : MonoBehaviour
 				if (!(baseMatrix[i][j] == null) && baseMatrix[i][j].name == "ele_rainbow4(Clone)")
 				{
 					sRainbowPosItem item = new sRainbowPosItem();
-					item.type = 4;
+					item.type = (int)eElimPropType.EP_RAINBOW_4;
 					item.objpos = new Vector2(i, j);
 					ele_rainbow4 component = baseMatrix[i][j].GetComponent<ele_rainbow4>();
 					List<Vector2> poss = new List<Vector2>();

@@ -3,8 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ProjectParam;
-using ProtoEntity;
 
 public partial class cube : MonoBehaviour 
 {

@@ -1492,14 +1492,14 @@ public partial class cube : MonoBehaviour {
 
     void operationUpdate()
     {
-        if (levelsc.curMode == level.eOpMode.OM_NONE)
+        if (levelsc.curMode == level.eOpMode.OM_NULL)
             return;
 
         if (levelsc.curMode == level.eOpMode.OM_GAMING)
         {
             moveOp();
         }
-        else if (levelsc.curMode != level.eOpMode.OM_NONE)
+        else if (levelsc.curMode != level.eOpMode.OM_NULL)
         {
             propOp();
         }

@@ -45,6 +45,13 @@ public partial class cube : MonoBehaviour
         EP_CROSS = 4,
         EP_CRACKER = 5,
         EP_NORMAL = 6,
+        EP_RAINBOW_4 = 7,
+    }
+    private enum eElimPropDirection
+    {
+        EPD_HOR = 0,
+        EPD_VER = 1,
+        EPD_MID = 2
     }
     private enum eElimTransType
     {
@@ -139,7 +146,6 @@ public partial class cube : MonoBehaviour
         public Vector2 oriPos;
         public List<Vector2> path = new List<Vector2>();
     }
-    public delegate void propModeOverDele();
     /// <summary>
     /// Two-tap power-up. The first release after entering the mode is skipped, so the tap that
     /// picked the power-up is not read as a board tap. The next release picks A, and the one after
@@ -227,7 +233,7 @@ public partial class cube : MonoBehaviour
             propMoveOverCallBack();
         }
         levelsc.curMode = level.eOpMode.OM_GAMING;
-        if(eliminate(2))
+        if(eliminate(2, 0, 0))
         {
             fillMatrix_Ori_delay();
         }
@@ -510,7 +516,6 @@ public partial class cube : MonoBehaviour
 
     }
     //-----------------transform----------------------------
-    private delegate void fallingAnimCallBackDele(bool btest);
     /// <summary>
     /// The two matrix entries are exchanged first, and only then is the swap animated.
     /// </summary>

@@ -1,16 +1,11 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using LitJson;
 
-using HelpClass = ParserHelper;
 
 using UnityEngine.SceneManagement;
-using DG.Tweening;
 
-using EasyMobile;
 
-using vive;
 
 
 public partial class cube : MonoBehaviour {
@@ -137,174 +132,174 @@ public partial class cube : MonoBehaviour {
 	
 	#region CONST_JELLY_STR
 
-	private const string constStr_block =        "ele_block(Clone)";
-	private const string constStr_pass =         "ele_pass(Clone)";
+	private readonly string constStr_block =        "ele_block(Clone)";
+	private readonly string constStr_pass =         "ele_pass(Clone)";
 
-	private const string constStr_jelly_green =  "jelly_green(Clone)";
-	private const string constStr_jelly_blue =   "jelly_blue(Clone)";
-	private const string constStr_jelly_yellow = "jelly_yellow(Clone)";
-	private const string constStr_jelly_pink = 	 "jelly_pink(Clone)";
-	private const string constStr_jelly_cyan =   "jelly_cyan(Clone)";
-	private const string constStr_jelly_orange = "jelly_orange(Clone)";
-	private const string constStr_jelly_purred = "jelly_purred(Clone)";
-	private const string constStr_jelly_red =    "jelly_red(Clone)";
+	private readonly string constStr_jelly_green =  "jelly_green(Clone)";
+	private readonly string constStr_jelly_blue =   "jelly_blue(Clone)";
+	private readonly string constStr_jelly_yellow = "jelly_yellow(Clone)";
+	private readonly string constStr_jelly_pink = 	 "jelly_pink(Clone)";
+	private readonly string constStr_jelly_cyan =   "jelly_cyan(Clone)";
+	private readonly string constStr_jelly_orange = "jelly_orange(Clone)";
+	private readonly string constStr_jelly_purred = "jelly_purred(Clone)";
+	private readonly string constStr_jelly_red =    "jelly_red(Clone)";
 
-	private const string constStr_jellyLineHor_green =  "jellyLineHor_green(Clone)";
-	private const string constStr_jellyLineHor_blue =   "jellyLineHor_blue(Clone)";
-	private const string constStr_jellyLineHor_yellow = "jellyLineHor_yellow(Clone)";
-	private const string constStr_jellyLineHor_pink = 	"jellyLineHor_pink(Clone)";
-	private const string constStr_jellyLineHor_cyan =   "jellyLineHor_cyan(Clone)";
-	private const string constStr_jellyLineHor_orange = "jellyLineHor_orange(Clone)";
-	private const string constStr_jellyLineHor_purred = "jellyLineHor_purred(Clone)";
-	private const string constStr_jellyLineHor_red =    "jellyLineHor_red(Clone)";
+	private readonly string constStr_jellyLineHor_green =  "jellyLineHor_green(Clone)";
+	private readonly string constStr_jellyLineHor_blue =   "jellyLineHor_blue(Clone)";
+	private readonly string constStr_jellyLineHor_yellow = "jellyLineHor_yellow(Clone)";
+	private readonly string constStr_jellyLineHor_pink = 	"jellyLineHor_pink(Clone)";
+	private readonly string constStr_jellyLineHor_cyan =   "jellyLineHor_cyan(Clone)";
+	private readonly string constStr_jellyLineHor_orange = "jellyLineHor_orange(Clone)";
+	private readonly string constStr_jellyLineHor_purred = "jellyLineHor_purred(Clone)";
+	private readonly string constStr_jellyLineHor_red =    "jellyLineHor_red(Clone)";
 
-	private const string constStr_jellyLineVer_green =  "jellyLineVer_green(Clone)";
-	private const string constStr_jellyLineVer_blue =   "jellyLineVer_blue(Clone)";
-	private const string constStr_jellyLineVer_yellow = "jellyLineVer_yellow(Clone)";
-	private const string constStr_jellyLineVer_pink = 	"jellyLineVer_pink(Clone)";
-	private const string constStr_jellyLineVer_cyan =   "jellyLineVer_cyan(Clone)";
-	private const string constStr_jellyLineVer_orange = "jellyLineVer_orange(Clone)";
-	private const string constStr_jellyLineVer_purred = "jellyLineVer_purred(Clone)";
-	private const string constStr_jellyLineVer_red =    "jellyLineVer_red(Clone)";
+	private readonly string constStr_jellyLineVer_green =  "jellyLineVer_green(Clone)";
+	private readonly string constStr_jellyLineVer_blue =   "jellyLineVer_blue(Clone)";
+	private readonly string constStr_jellyLineVer_yellow = "jellyLineVer_yellow(Clone)";
+	private readonly string constStr_jellyLineVer_pink = 	"jellyLineVer_pink(Clone)";
+	private readonly string constStr_jellyLineVer_cyan =   "jellyLineVer_cyan(Clone)";
+	private readonly string constStr_jellyLineVer_orange = "jellyLineVer_orange(Clone)";
+	private readonly string constStr_jellyLineVer_purred = "jellyLineVer_purred(Clone)";
+	private readonly string constStr_jellyLineVer_red =    "jellyLineVer_red(Clone)";
 
-	private const string constStr_jellyCracker_green =  "jellyCracker_green(Clone)";
-	private const string constStr_jellyCracker_blue =   "jellyCracker_blue(Clone)";
-	private const string constStr_jellyCracker_yellow = "jellyCracker_yellow(Clone)";
-	private const string constStr_jellyCracker_pink = 	"jellyCracker_pink(Clone)";
-	private const string constStr_jellyCracker_cyan =   "jellyCracker_cyan(Clone)";
-	private const string constStr_jellyCracker_orange = "jellyCracker_orange(Clone)";
-	private const string constStr_jellyCracker_purred = "jellyCracker_purred(Clone)";
-	private const string constStr_jellyCracker_red =    "jellyCracker_red(Clone)";
+	private readonly string constStr_jellyCracker_green =  "jellyCracker_green(Clone)";
+	private readonly string constStr_jellyCracker_blue =   "jellyCracker_blue(Clone)";
+	private readonly string constStr_jellyCracker_yellow = "jellyCracker_yellow(Clone)";
+	private readonly string constStr_jellyCracker_pink = 	"jellyCracker_pink(Clone)";
+	private readonly string constStr_jellyCracker_cyan =   "jellyCracker_cyan(Clone)";
+	private readonly string constStr_jellyCracker_orange = "jellyCracker_orange(Clone)";
+	private readonly string constStr_jellyCracker_purred = "jellyCracker_purred(Clone)";
+	private readonly string constStr_jellyCracker_red =    "jellyCracker_red(Clone)";
 
-	private const string constStr_jellyCross_green =  "jellyCross_green(Clone)";
-	private const string constStr_jellyCross_blue =   "jellyCross_blue(Clone)";
-	private const string constStr_jellyCross_yellow = "jellyCross_yellow(Clone)";
-	private const string constStr_jellyCross_pink = 	"jellyCross_pink(Clone)";
-	private const string constStr_jellyCross_cyan =   "jellyCross_cyan(Clone)";
-	private const string constStr_jellyCross_orange = "jellyCross_orange(Clone)";
-	private const string constStr_jellyCross_purred = "jellyCross_purred(Clone)";
-	private const string constStr_jellyCross_red =    "jellyCross_red(Clone)";
+	private readonly string constStr_jellyCross_green =  "jellyCross_green(Clone)";
+	private readonly string constStr_jellyCross_blue =   "jellyCross_blue(Clone)";
+	private readonly string constStr_jellyCross_yellow = "jellyCross_yellow(Clone)";
+	private readonly string constStr_jellyCross_pink = 	"jellyCross_pink(Clone)";
+	private readonly string constStr_jellyCross_cyan =   "jellyCross_cyan(Clone)";
+	private readonly string constStr_jellyCross_orange = "jellyCross_orange(Clone)";
+	private readonly string constStr_jellyCross_purred = "jellyCross_purred(Clone)";
+	private readonly string constStr_jellyCross_red =    "jellyCross_red(Clone)";
 
-	private const string constStr_jellyBomb_green =  "jellyBomb_green(Clone)";
-	private const string constStr_jellyBomb_blue =   "jellyBomb_blue(Clone)";
-	private const string constStr_jellyBomb_yellow = "jellyBomb_yellow(Clone)";
-	private const string constStr_jellyBomb_pink = 	 "jellyBomb_pink(Clone)";
-	private const string constStr_jellyBomb_cyan =   "jellyBomb_cyan(Clone)";
-	private const string constStr_jellyBomb_orange = "jellyBomb_orange(Clone)";
-	private const string constStr_jellyBomb_purred = "jellyBomb_purred(Clone)";
-	private const string constStr_jellyBomb_red =    "jellyBomb_red(Clone)";
+	private readonly string constStr_jellyBomb_green =  "jellyBomb_green(Clone)";
+	private readonly string constStr_jellyBomb_blue =   "jellyBomb_blue(Clone)";
+	private readonly string constStr_jellyBomb_yellow = "jellyBomb_yellow(Clone)";
+	private readonly string constStr_jellyBomb_pink = 	 "jellyBomb_pink(Clone)";
+	private readonly string constStr_jellyBomb_cyan =   "jellyBomb_cyan(Clone)";
+	private readonly string constStr_jellyBomb_orange = "jellyBomb_orange(Clone)";
+	private readonly string constStr_jellyBomb_purred = "jellyBomb_purred(Clone)";
+	private readonly string constStr_jellyBomb_red =    "jellyBomb_red(Clone)";
 
-	private const string constStr_jellyAtomic_green =  "jellyAtomic_green(Clone)";
-	private const string constStr_jellyAtomic_blue =   "jellyAtomic_blue(Clone)";
-	private const string constStr_jellyAtomic_yellow = "jellyAtomic_yellow(Clone)";
-	private const string constStr_jellyAtomic_pink = 	"jellyAtomic_pink(Clone)";
-	private const string constStr_jellyAtomic_cyan =   "jellyAtomic_cyan(Clone)";
-	private const string constStr_jellyAtomic_orange = "jellyAtomic_orange(Clone)";
-	private const string constStr_jellyAtomic_purred = "jellyAtomic_purred(Clone)";
-	private const string constStr_jellyAtomic_red =    "jellyAtomic_red(Clone)";
+	private readonly string constStr_jellyAtomic_green =  "jellyAtomic_green(Clone)";
+	private readonly string constStr_jellyAtomic_blue =   "jellyAtomic_blue(Clone)";
+	private readonly string constStr_jellyAtomic_yellow = "jellyAtomic_yellow(Clone)";
+	private readonly string constStr_jellyAtomic_pink = 	"jellyAtomic_pink(Clone)";
+	private readonly string constStr_jellyAtomic_cyan =   "jellyAtomic_cyan(Clone)";
+	private readonly string constStr_jellyAtomic_orange = "jellyAtomic_orange(Clone)";
+	private readonly string constStr_jellyAtomic_purred = "jellyAtomic_purred(Clone)";
+	private readonly string constStr_jellyAtomic_red =    "jellyAtomic_red(Clone)";
 
-	private const string constStr_jellyChain_green =  		"jellyChain_green(Clone)";
-	private const string constStr_jellyChain_blue =   		"jellyChain_blue(Clone)";
-	private const string constStr_jellyChain_yellow = 		"jellyChain_yellow(Clone)";
-	private const string constStr_jellyChain_pink = 		"jellyChain_pink(Clone)";
-	private const string constStr_jellyChain_cyan =   		"jellyChain_cyan(Clone)";
-	private const string constStr_jellyChain_orange = 		"jellyChain_orange(Clone)";
-	private const string constStr_jellyChain_purred = 		"jellyChain_purred(Clone)";
-	private const string constStr_jellyChain_red =    		"jellyChain_red(Clone)";
+	private readonly string constStr_jellyChain_green =  		"jellyChain_green(Clone)";
+	private readonly string constStr_jellyChain_blue =   		"jellyChain_blue(Clone)";
+	private readonly string constStr_jellyChain_yellow = 		"jellyChain_yellow(Clone)";
+	private readonly string constStr_jellyChain_pink = 		"jellyChain_pink(Clone)";
+	private readonly string constStr_jellyChain_cyan =   		"jellyChain_cyan(Clone)";
+	private readonly string constStr_jellyChain_orange = 		"jellyChain_orange(Clone)";
+	private readonly string constStr_jellyChain_purred = 		"jellyChain_purred(Clone)";
+	private readonly string constStr_jellyChain_red =    		"jellyChain_red(Clone)";
 
-	private const string constStr_jellyChain_tight_green =  "jellyChain_tight_green(Clone)";
-	private const string constStr_jellyChain_tight_blue =   "jellyChain_tight_blue(Clone)";
-	private const string constStr_jellyChain_tight_yellow = "jellyChain_tight_yellow(Clone)";
-	private const string constStr_jellyChain_tight_pink = 	"jellyChain_tight_pink(Clone)";
-	private const string constStr_jellyChain_tight_cyan =   "jellyChain_tight_cyan(Clone)";
-	private const string constStr_jellyChain_tight_orange = "jellyChain_tight_orange(Clone)";
-	private const string constStr_jellyChain_tight_purred = "jellyChain_tight_purred(Clone)";
-	private const string constStr_jellyChain_tight_red =    "jellyChain_tight_red(Clone)";
+	private readonly string constStr_jellyChain_tight_green =  "jellyChain_tight_green(Clone)";
+	private readonly string constStr_jellyChain_tight_blue =   "jellyChain_tight_blue(Clone)";
+	private readonly string constStr_jellyChain_tight_yellow = "jellyChain_tight_yellow(Clone)";
+	private readonly string constStr_jellyChain_tight_pink = 	"jellyChain_tight_pink(Clone)";
+	private readonly string constStr_jellyChain_tight_cyan =   "jellyChain_tight_cyan(Clone)";
+	private readonly string constStr_jellyChain_tight_orange = "jellyChain_tight_orange(Clone)";
+	private readonly string constStr_jellyChain_tight_purred = "jellyChain_tight_purred(Clone)";
+	private readonly string constStr_jellyChain_tight_red =    "jellyChain_tight_red(Clone)";
 
 
-	private const string constStr_jellyChain_tightER_green =  "jellyChain_tightER_green(Clone)";
-	private const string constStr_jellyChain_tightER_blue =   "jellyChain_tightER_blue(Clone)";
-	private const string constStr_jellyChain_tightER_yellow = "jellyChain_tightER_yellow(Clone)";
-	private const string constStr_jellyChain_tightER_pink = 	"jellyChain_tightER_pink(Clone)";
-	private const string constStr_jellyChain_tightER_cyan =   "jellyChain_tightER_cyan(Clone)";
-	private const string constStr_jellyChain_tightER_orange = "jellyChain_tightER_orange(Clone)";
-	private const string constStr_jellyChain_tightER_purred = "jellyChain_tightER_purred(Clone)";
-	private const string constStr_jellyChain_tightER_red =    "jellyChain_tightER_red(Clone)";
+	private readonly string constStr_jellyChain_tightER_green =  "jellyChain_tightER_green(Clone)";
+	private readonly string constStr_jellyChain_tightER_blue =   "jellyChain_tightER_blue(Clone)";
+	private readonly string constStr_jellyChain_tightER_yellow = "jellyChain_tightER_yellow(Clone)";
+	private readonly string constStr_jellyChain_tightER_pink = 	"jellyChain_tightER_pink(Clone)";
+	private readonly string constStr_jellyChain_tightER_cyan =   "jellyChain_tightER_cyan(Clone)";
+	private readonly string constStr_jellyChain_tightER_orange = "jellyChain_tightER_orange(Clone)";
+	private readonly string constStr_jellyChain_tightER_purred = "jellyChain_tightER_purred(Clone)";
+	private readonly string constStr_jellyChain_tightER_red =    "jellyChain_tightER_red(Clone)";
 	#endregion
 
 	#region CONST_ELE_STR
 
-	private const string constStr_ele_ice = 		"ele_stone(Clone)";
-	private const string constStr_ele_ice_middle =  "ele_stone_middle(Clone)";
-	private const string constStr_ele_ice_large = 	"ele_stone_large(Clone)";
+	private readonly string constStr_ele_ice = 		"ele_stone(Clone)";
+	private readonly string constStr_ele_ice_middle =  "ele_stone_middle(Clone)";
+	private readonly string constStr_ele_ice_large = 	"ele_stone_large(Clone)";
 
 
-	private const string constStr_baseEle1 = "baseEle1(Clone)";
-	private const string constStr_baseEle2 = "baseEle2(Clone)";
-	private const string constStr_baseEle3 = "baseEle3(Clone)";
+	private readonly string constStr_baseEle1 = "baseEle1(Clone)";
+	private readonly string constStr_baseEle2 = "baseEle2(Clone)";
+	private readonly string constStr_baseEle3 = "baseEle3(Clone)";
 
-	private const string constStr_ele_flower = "ele_flower(Clone)";
-	private const string constStr_ele_grass =    "ele_grass(Clone)";
-	private const string constStr_ele_leaf = 	 "ele_leaf(Clone)";
+	private readonly string constStr_ele_flower = "ele_flower(Clone)";
+	private readonly string constStr_ele_grass =    "ele_grass(Clone)";
+	private readonly string constStr_ele_leaf = 	 "ele_leaf(Clone)";
 
-	private const string constStr_ele_rainbowIce = "ele_rainbowIce(Clone)";
+	private readonly string constStr_ele_rainbowIce = "ele_rainbowIce(Clone)";
 	
-	private const string constStr_ele_stickSweet1 =  "ele_stickSweet1(Clone)";
-	private const string constStr_ele_stickSweet2 =   "ele_stickSweet2(Clone)";
-	private const string constStr_ele_stickSweet3 = "ele_stickSweet3(Clone)";
+	private readonly string constStr_ele_stickSweet1 =  "ele_stickSweet1(Clone)";
+	private readonly string constStr_ele_stickSweet2 =   "ele_stickSweet2(Clone)";
+	private readonly string constStr_ele_stickSweet3 = "ele_stickSweet3(Clone)";
 
-	private const string constStr_ele_can_green =  "ele_can_green(Clone)";
-	private const string constStr_ele_can_blue =   "ele_can_blue(Clone)";
-	private const string constStr_ele_can_yellow = "ele_can_yellow(Clone)";
-	private const string constStr_ele_can_pink = 	"ele_can_pink(Clone)";
-	private const string constStr_ele_can_cyan =   "ele_can_cyan(Clone)";
-	private const string constStr_ele_can_orange = "ele_can_orange(Clone)";
-	private const string constStr_ele_can_purred = "ele_can_purred(Clone)";
-	private const string constStr_ele_can_red =    "ele_can_red(Clone)";
+	private readonly string constStr_ele_can_green =  "ele_can_green(Clone)";
+	private readonly string constStr_ele_can_blue =   "ele_can_blue(Clone)";
+	private readonly string constStr_ele_can_yellow = "ele_can_yellow(Clone)";
+	private readonly string constStr_ele_can_pink = 	"ele_can_pink(Clone)";
+	private readonly string constStr_ele_can_cyan =   "ele_can_cyan(Clone)";
+	private readonly string constStr_ele_can_orange = "ele_can_orange(Clone)";
+	private readonly string constStr_ele_can_purred = "ele_can_purred(Clone)";
+	private readonly string constStr_ele_can_red =    "ele_can_red(Clone)";
 
 
-	private const string constStr_ele_cloud1 = 	"ele_cloud1(Clone)";
-	private const string constStr_ele_cloud2 = 	"ele_cloud2(Clone)";
-	private const string constStr_ele_cloud3 = 	 "ele_cloud3(Clone)";
+	private readonly string constStr_ele_cloud1 = 	"ele_cloud1(Clone)";
+	private readonly string constStr_ele_cloud2 = 	"ele_cloud2(Clone)";
+	private readonly string constStr_ele_cloud3 = 	 "ele_cloud3(Clone)";
 
-	private const string constStr_ele_rainDrop = "ele_rainDrop(Clone)";
-	private const string constStr_ele_rainbow4 = "ele_rainbow4(Clone)";
-	private const string constStr_ele_rainbow6 = "ele_rainbow6(Clone)";
+	private readonly string constStr_ele_rainDrop = "ele_rainDrop(Clone)";
+	private readonly string constStr_ele_rainbow4 = "ele_rainbow4(Clone)";
+	private readonly string constStr_ele_rainbow6 = "ele_rainbow6(Clone)";
 
-	private const string constStr_ele_samecolor1 = "ele_sameColor1(Clone)";
-	private const string constStr_ele_samecolor2 = "ele_sameColor2(Clone)";
-	private const string constStr_ele_samecolor3 = "ele_sameColor3(Clone)";
+	private readonly string constStr_ele_samecolor1 = "ele_sameColor1(Clone)";
+	private readonly string constStr_ele_samecolor2 = "ele_sameColor2(Clone)";
+	private readonly string constStr_ele_samecolor3 = "ele_sameColor3(Clone)";
 
-	private const string constStr_ele_lightning_green =  "ele_lightning_green(Clone)";
-	private const string constStr_ele_lightning_blue =   "ele_lightning_blue(Clone)";
-	private const string constStr_ele_lightning_yellow = "ele_lightning_yellow(Clone)";
-	private const string constStr_ele_lightning_pink = 	"ele_lightning_pink(Clone)";
-	private const string constStr_ele_lightning_cyan =   "ele_lightning_cyan(Clone)";
-	private const string constStr_ele_lightning_orange = "ele_lightning_orange(Clone)";
-	private const string constStr_ele_lightning_purred = "ele_lightning_purred(Clone)";
-	private const string constStr_ele_lightning_red =    "ele_lightning_red(Clone)";
+	private readonly string constStr_ele_lightning_green =  "ele_lightning_green(Clone)";
+	private readonly string constStr_ele_lightning_blue =   "ele_lightning_blue(Clone)";
+	private readonly string constStr_ele_lightning_yellow = "ele_lightning_yellow(Clone)";
+	private readonly string constStr_ele_lightning_pink = 	"ele_lightning_pink(Clone)";
+	private readonly string constStr_ele_lightning_cyan =   "ele_lightning_cyan(Clone)";
+	private readonly string constStr_ele_lightning_orange = "ele_lightning_orange(Clone)";
+	private readonly string constStr_ele_lightning_purred = "ele_lightning_purred(Clone)";
+	private readonly string constStr_ele_lightning_red =    "ele_lightning_red(Clone)";
 
-	private const string constStr_ele_lightning_green_stop =  "ele_lightning_green_stop(Clone)";
-	private const string constStr_ele_lightning_blue_stop =   "ele_lightning_blue_stop(Clone)";
-	private const string constStr_ele_lightning_yellow_stop = "ele_lightning_yellow_stop(Clone)";
-	private const string constStr_ele_lightning_pink_stop = 	"ele_lightning_pink_stop(Clone)";
-	private const string constStr_ele_lightning_cyan_stop =   "ele_lightning_cyan_stop(Clone)";
-	private const string constStr_ele_lightning_orange_stop = "ele_lightning_orange_stop(Clone)";
-	private const string constStr_ele_lightning_purred_stop = "ele_lightning_purred_stop(Clone)";
-	private const string constStr_ele_lightning_red_stop =    "ele_lightning_red_stop(Clone)";
+	private readonly string constStr_ele_lightning_green_stop =  "ele_lightning_green_stop(Clone)";
+	private readonly string constStr_ele_lightning_blue_stop =   "ele_lightning_blue_stop(Clone)";
+	private readonly string constStr_ele_lightning_yellow_stop = "ele_lightning_yellow_stop(Clone)";
+	private readonly string constStr_ele_lightning_pink_stop = 	"ele_lightning_pink_stop(Clone)";
+	private readonly string constStr_ele_lightning_cyan_stop =   "ele_lightning_cyan_stop(Clone)";
+	private readonly string constStr_ele_lightning_orange_stop = "ele_lightning_orange_stop(Clone)";
+	private readonly string constStr_ele_lightning_purred_stop = "ele_lightning_purred_stop(Clone)";
+	private readonly string constStr_ele_lightning_red_stop =    "ele_lightning_red_stop(Clone)";
 
-	private const string constStr_jelly_piece_green =  "jelly_piece_green(Clone)";
-	private const string constStr_jelly_piece_blue =   "jelly_piece_blue(Clone)";
-	private const string constStr_jelly_piece_yellow = "jelly_piece_yellow(Clone)";
-	private const string constStr_jelly_piece_pink = 	"jelly_piece_pink(Clone)";
-	private const string constStr_jelly_piece_cyan =   "jelly_piece_cyan(Clone)";
-	private const string constStr_jelly_piece_orange = "jelly_piece_orange(Clone)";
-	private const string constStr_jelly_piece_purred = "jelly_piece_purred(Clone)";
-	private const string constStr_jelly_piece_red =    "jelly_piece_red(Clone)";
+	private readonly string constStr_jelly_piece_green =  "jelly_piece_green(Clone)";
+	private readonly string constStr_jelly_piece_blue =   "jelly_piece_blue(Clone)";
+	private readonly string constStr_jelly_piece_yellow = "jelly_piece_yellow(Clone)";
+	private readonly string constStr_jelly_piece_pink = 	"jelly_piece_pink(Clone)";
+	private readonly string constStr_jelly_piece_cyan =   "jelly_piece_cyan(Clone)";
+	private readonly string constStr_jelly_piece_orange = "jelly_piece_orange(Clone)";
+	private readonly string constStr_jelly_piece_purred = "jelly_piece_purred(Clone)";
+	private readonly string constStr_jelly_piece_red =    "jelly_piece_red(Clone)";
 
-	private const string constStr_ele_bomb = 		"ele_bomb(Clone)";
-	private const string constStr_ele_bomb2 = 		"ele_bomb(Clone)2";
-	private const string constStr_ele_bomb3 = 		"ele_bomb(Clone)3";
+	private readonly string constStr_ele_bomb = 		"ele_bomb(Clone)";
+	private readonly string constStr_ele_bomb2 = 		"ele_bomb(Clone)2";
+	private readonly string constStr_ele_bomb3 = 		"ele_bomb(Clone)3";
   #endregion
 
 	#region CONST_JELLY_INT
@@ -332,47 +327,47 @@ public partial class cube : MonoBehaviour {
 	/// vertical lines (121-128). Chains (201 and up), cans, lightning and pieces fall outside it.
 	/// </summary>
 	private const int constI_jellyEffect_Min = 21;
-	private const int constI_jellyEffect_Max = 200;
+	private readonly int constI_jellyEffect_Max = 200;
 
 	/// <summary>
 	/// Each coloured special family uses its own block of twenty codes, with only 1-8 used inside
 	/// it. New colours must stay within the block so the ranges do not overlap.
 	/// </summary>
-	private const int constI_jellyLineHor_green = 101;
-	private const int constI_jellyLineHor_blue = 102;
-	private const int constI_jellyLineHor_yellow = 103;
-	private const int constI_jellyLineHor_pink = 104;
-	private const int constI_jellyLineHor_cyan = 105;
-	private const int constI_jellyLineHor_orange = 106;
-	private const int constI_jellyLineHor_purred = 107;
-	private const int constI_jellyLineHor_red = 108;
+	private readonly int constI_jellyLineHor_green = 101;
+	private readonly int constI_jellyLineHor_blue = 102;
+	private readonly int constI_jellyLineHor_yellow = 103;
+	private readonly int constI_jellyLineHor_pink = 104;
+	private readonly int constI_jellyLineHor_cyan = 105;
+	private readonly int constI_jellyLineHor_orange = 106;
+	private readonly int constI_jellyLineHor_purred = 107;
+	private readonly int constI_jellyLineHor_red = 108;
 
-	private const int constI_jellyLineVer_green = 121;
-	private const int constI_jellyLineVer_blue = 122;
-	private const int constI_jellyLineVer_yellow = 123;
-	private const int constI_jellyLineVer_pink = 124;
-	private const int constI_jellyLineVer_cyan = 125;
-	private const int constI_jellyLineVer_orange = 126;
-	private const int constI_jellyLineVer_purred = 127;
-	private const int constI_jellyLineVer_red = 128;
+	private readonly int constI_jellyLineVer_green = 121;
+	private readonly int constI_jellyLineVer_blue = 122;
+	private readonly int constI_jellyLineVer_yellow = 123;
+	private readonly int constI_jellyLineVer_pink = 124;
+	private readonly int constI_jellyLineVer_cyan = 125;
+	private readonly int constI_jellyLineVer_orange = 126;
+	private readonly int constI_jellyLineVer_purred = 127;
+	private readonly int constI_jellyLineVer_red = 128;
 
 	private const int constI_jellyCracker_green = 21;
-	private const int constI_jellyCracker_blue = 22;
-	private const int constI_jellyCracker_yellow = 23;
-	private const int constI_jellyCracker_pink = 24;
-	private const int constI_jellyCracker_cyan = 25;
-	private const int constI_jellyCracker_orange = 26;
-	private const int constI_jellyCracker_purred = 27;
-	private const int constI_jellyCracker_red = 28;
+	private readonly int constI_jellyCracker_blue = 22;
+	private readonly int constI_jellyCracker_yellow = 23;
+	private readonly int constI_jellyCracker_pink = 24;
+	private readonly int constI_jellyCracker_cyan = 25;
+	private readonly int constI_jellyCracker_orange = 26;
+	private readonly int constI_jellyCracker_purred = 27;
+	private readonly int constI_jellyCracker_red = 28;
 
-	private const int constI_jellyCross_green = 81;
-	private const int constI_jellyCross_blue = 82;
-	private const int constI_jellyCross_yellow = 83;
-	private const int constI_jellyCross_pink = 84;
-	private const int constI_jellyCross_cyan = 85;
-	private const int constI_jellyCross_orange = 86;
-	private const int constI_jellyCross_purred = 87;
-	private const int constI_jellyCross_red = 88;
+	private readonly int constI_jellyCross_green = 81;
+	private readonly int constI_jellyCross_blue = 82;
+	private readonly int constI_jellyCross_yellow = 83;
+	private readonly int constI_jellyCross_pink = 84;
+	private readonly int constI_jellyCross_cyan = 85;
+	private readonly int constI_jellyCross_orange = 86;
+	private readonly int constI_jellyCross_purred = 87;
+	private readonly int constI_jellyCross_red = 88;
 
 	private const int constI_jellyBomb_green = 41;
 	private const int constI_jellyBomb_blue = 42;
@@ -397,32 +392,32 @@ public partial class cube : MonoBehaviour {
 	/// Chain codes step by 20 per tightness level: 201-208, then 221-228 for tight and 241-248 for
 	/// tightER. The colour digit stays the same across all three levels.
 	/// </summary>
-	private const int constI_jellyChain_green =  	201;
-	private const int constI_jellyChain_blue =   	202;
-	private const int constI_jellyChain_yellow = 	203;
-	private const int constI_jellyChain_pink = 		204;
-	private const int constI_jellyChain_cyan =   	205;
-	private const int constI_jellyChain_orange = 	206;
-	private const int constI_jellyChain_purred = 	207;
-	private const int constI_jellyChain_red =    	208;
+	private readonly int constI_jellyChain_green =  	201;
+	private readonly int constI_jellyChain_blue =   	202;
+	private readonly int constI_jellyChain_yellow = 	203;
+	private readonly int constI_jellyChain_pink = 		204;
+	private readonly int constI_jellyChain_cyan =   	205;
+	private readonly int constI_jellyChain_orange = 	206;
+	private readonly int constI_jellyChain_purred = 	207;
+	private readonly int constI_jellyChain_red =    	208;
 
-	private const int constI_jellyChain_tight_green =  221;
-	private const int constI_jellyChain_tight_blue =   222;
-	private const int constI_jellyChain_tight_yellow = 223;
-	private const int constI_jellyChain_tight_pink = 	224;
-	private const int constI_jellyChain_tight_cyan =   225;
-	private const int constI_jellyChain_tight_orange = 226;
-	private const int constI_jellyChain_tight_purred = 227;
-	private const int constI_jellyChain_tight_red =    228;
+	private readonly int constI_jellyChain_tight_green =  221;
+	private readonly int constI_jellyChain_tight_blue =   222;
+	private readonly int constI_jellyChain_tight_yellow = 223;
+	private readonly int constI_jellyChain_tight_pink = 	224;
+	private readonly int constI_jellyChain_tight_cyan =   225;
+	private readonly int constI_jellyChain_tight_orange = 226;
+	private readonly int constI_jellyChain_tight_purred = 227;
+	private readonly int constI_jellyChain_tight_red =    228;
 
-	private const int constI_jellyChain_tightER_green  = 241;
-	private const int constI_jellyChain_tightER_blue   = 242;
-	private const int constI_jellyChain_tightER_yellow = 243;
-	private const int constI_jellyChain_tightER_pink   = 244;
-	private const int constI_jellyChain_tightER_cyan   = 245;
-	private const int constI_jellyChain_tightER_orange = 246;
-	private const int constI_jellyChain_tightER_purred = 247;
-	private const int constI_jellyChain_tightER_red    = 248;
+	private readonly int constI_jellyChain_tightER_green  = 241;
+	private readonly int constI_jellyChain_tightER_blue   = 242;
+	private readonly int constI_jellyChain_tightER_yellow = 243;
+	private readonly int constI_jellyChain_tightER_pink   = 244;
+	private readonly int constI_jellyChain_tightER_cyan   = 245;
+	private readonly int constI_jellyChain_tightER_orange = 246;
+	private readonly int constI_jellyChain_tightER_purred = 247;
+	private readonly int constI_jellyChain_tightER_red    = 248;
 #endregion
 
 #region CONST_ELE_INT
@@ -439,23 +434,23 @@ public partial class cube : MonoBehaviour {
 	/// sweet stick, -6x cloud, -7x same-colour, -9x bomb). Staged variants count down within their
 	/// group.
 	/// </summary>
-	private const int constI_baseEle1 =  (-21);
-	private const int constI_baseEle2 =  (-22);
-	private const int constI_baseEle3 =  (-23);
+	private readonly int constI_baseEle1 =  (-21);
+	private readonly int constI_baseEle2 =  (-22);
+	private readonly int constI_baseEle3 =  (-23);
 
 	/// <summary>
 	/// Within this group flower is -33 and grass is -31, the reverse of the order of the
 	/// declarations.
 	/// </summary>
-	private const int constI_ele_flower =  (-33);
-	private const int constI_ele_leaf =     (-32);
-	private const int constI_ele_grass = 	  (-31);
+	private readonly int constI_ele_flower =  (-33);
+	private readonly int constI_ele_leaf =     (-32);
+	private readonly int constI_ele_grass = 	  (-31);
 
-	private const int constI_ele_rainbowIce =  (-41);
+	private readonly int constI_ele_rainbowIce =  (-41);
 	
-	private const int constI_ele_stickSweet1 =  (-51);
-	private const int constI_ele_stickSweet2 = (-52);
-	private const int constI_ele_stickSweet3 =  (-53);
+	private readonly int constI_ele_stickSweet1 =  (-51);
+	private readonly int constI_ele_stickSweet2 = (-52);
+	private readonly int constI_ele_stickSweet3 =  (-53);
 
 	/// <summary>
 	/// Cans, lightning and jelly pieces use positive colour codes (301-308, 401-408, 421-428,
@@ -470,41 +465,41 @@ public partial class cube : MonoBehaviour {
 	private const int constI_ele_can_purred = 307;
 	private const int constI_ele_can_red =    308;
 
-	private const int constI_ele_cloud1 = (-61);
-	private const int constI_ele_cloud2 = (-62);
-	private const int constI_ele_cloud3 = (-63);
+	private readonly int constI_ele_cloud1 = (-61);
+	private readonly int constI_ele_cloud2 = (-62);
+	private readonly int constI_ele_cloud3 = (-63);
 
 
-	private const int constI_ele_samecolor1 = (-71);
-	private const int constI_ele_samecolor2 = (-72);
-	private const int constI_ele_samecolor3 = (-73);
+	private readonly int constI_ele_samecolor1 = (-71);
+	private readonly int constI_ele_samecolor2 = (-72);
+	private readonly int constI_ele_samecolor3 = (-73);
 
-	private const int constI_ele_lightning_green = 401;
-	private const int constI_ele_lightning_blue =  402;
-	private const int constI_ele_lightning_yellow =  403;
-	private const int constI_ele_lightning_pink =  	404;
-	private const int constI_ele_lightning_cyan =  	405;
-	private const int constI_ele_lightning_orange =406;
-	private const int constI_ele_lightning_purred = 407;
-	private const int constI_ele_lightning_red =    408;
+	private readonly int constI_ele_lightning_green = 401;
+	private readonly int constI_ele_lightning_blue =  402;
+	private readonly int constI_ele_lightning_yellow =  403;
+	private readonly int constI_ele_lightning_pink =  	404;
+	private readonly int constI_ele_lightning_cyan =  	405;
+	private readonly int constI_ele_lightning_orange =406;
+	private readonly int constI_ele_lightning_purred = 407;
+	private readonly int constI_ele_lightning_red =    408;
 
-	private const int constI_ele_lightning_green_stop = 421;
-	private const int constI_ele_lightning_blue_stop =  422;
-	private const int constI_ele_lightning_yellow_stop =  423;
-	private const int constI_ele_lightning_pink_stop =  	424;
-	private const int constI_ele_lightning_cyan_stop =  	425;
-	private const int constI_ele_lightning_orange_stop =426;
-	private const int constI_ele_lightning_purred_stop = 427;
-	private const int constI_ele_lightning_red_stop =    428;
+	private readonly int constI_ele_lightning_green_stop = 421;
+	private readonly int constI_ele_lightning_blue_stop =  422;
+	private readonly int constI_ele_lightning_yellow_stop =  423;
+	private readonly int constI_ele_lightning_pink_stop =  	424;
+	private readonly int constI_ele_lightning_cyan_stop =  	425;
+	private readonly int constI_ele_lightning_orange_stop =426;
+	private readonly int constI_ele_lightning_purred_stop = 427;
+	private readonly int constI_ele_lightning_red_stop =    428;
 
-	private const int constI_jelly_piece_green = 501;
-	private const int constI_jelly_piece_blue =  502;
-	private const int constI_jelly_piece_yellow = 503;
-	private const int constI_jelly_piece_pink =  	504;
-	private const int constI_jelly_piece_cyan =  	505;
-	private const int constI_jelly_piece_orange = 506;
-	private const int constI_jelly_piece_purred = 507;
-	private const int constI_jelly_piece_red =    508;
+	private readonly int constI_jelly_piece_green = 501;
+	private readonly int constI_jelly_piece_blue =  502;
+	private readonly int constI_jelly_piece_yellow = 503;
+	private readonly int constI_jelly_piece_pink =  	504;
+	private readonly int constI_jelly_piece_cyan =  	505;
+	private readonly int constI_jelly_piece_orange = 506;
+	private readonly int constI_jelly_piece_purred = 507;
+	private readonly int constI_jelly_piece_red =    508;
 
 	/// <summary>
 	/// Rain drop and rainbow codes -7 to -9 follow right after the stone codes -4 to -6, not in
@@ -514,15 +509,17 @@ public partial class cube : MonoBehaviour {
 	private const int constI_ele_rainbow4 = (-8);
 	private const int constI_ele_rainbow6 = (-9);
 
-	private const int constI_ele_bomb = (-91);
-	private const int constI_ele_bomb2 = (-92);
-	private const int constI_ele_bomb3 = (-93);
+	private readonly int constI_ele_bomb = (-91);
+	private readonly int constI_ele_bomb2 = (-92);
+	private readonly int constI_ele_bomb3 = (-93);
 #endregion
 
 	/// <summary>
 	/// Used with canjellylist. Its meaning as a count is set by the code that uses it.
 	/// </summary>
 	private const int constI_canJellyNum = 5;
+	private const int constInt_hor = 0;
+	private const int constInt_ver = 1;
 
 	#region SCORE
 
@@ -530,8 +527,8 @@ public partial class cube : MonoBehaviour {
 	/// Fixed score constants. Per-type scores are looked up from the score_* dictionaries further
 	/// down.
 	/// </summary>
-	private const int score_basic = 10;
-	private const int score_base = 1000;
+	private readonly int score_basic = 10;
+	private readonly int score_base = 1000;
 	private const int score_base_multi = 1500;
 	private const int score_collide = 100;
 	private const int score_up = 100;

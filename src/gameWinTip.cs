@@ -5,7 +5,7 @@ public class gameWinTip : MonoBehaviour {
 
     void Start()
     {
-        if (MagicElim.language == MagicElim.eLanguage.EL_Chinese)
+        if (MagicElim.language == MagicElim.eLanguage.CN)
         {
             
         }

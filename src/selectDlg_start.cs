@@ -52,7 +52,7 @@ public class selectDlg_start : MonoBehaviour {
 	/// </summary>
 	void OnEnable(){
 		string levelStr = (curLevel + 1).ToString ();
-		if (MagicElim.language == MagicElim.CLanguage.CHINESE) {
+		if (MagicElim.language == MagicElim.eLanguage.CN) {
 			levelStr="关卡"+levelStr;
 		} else {
 			levelStr="level"+levelStr;
