@@ -35,6 +35,15 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Runtime.Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { Runtime.Destroy(obj, t); }
+        public static T[] FindObjectsOfType<T>() where T : Component
+        {
+            var found = new List<T>();
+            foreach (var go in Runtime.objects.ToArray())
+                if (!go.destroyed && go.activeInHierarchy)
+                    foreach (var c in go.components) if (c is T t && !c.destroyed) found.Add(t);
+            return found.ToArray();
+        }
+
         public static void DontDestroyOnLoad(Object obj) { Runtime.keep.Add(obj is Component c ? c.gameObject : (GameObject)obj); }
     }
 
@@ -47,6 +56,10 @@ namespace UnityEngine
         public string tag = "Untagged";
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
+        public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
+        {
+            foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
+        }
         internal GameObject(string name, bool rect)
         {
             this.name = name;

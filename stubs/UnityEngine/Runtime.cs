@@ -24,6 +24,8 @@ namespace UnityEngine
 
         /// <summary>Host entry: the scene builders, by scene name.</summary>
         public static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        /// <summary>Host entry: what the scripts threw; Unity logs it and goes on with the frame.</summary>
+        public static readonly List<Exception> errors = new List<Exception>();
         /// <summary>The scene now loaded.</summary>
         public static string sceneName { get; private set; }
 
@@ -149,7 +151,10 @@ namespace UnityEngine
                 IEnumerator top = r.stack.Peek();
                 object cur = top.Current;
                 if (cur is WaitUntil wu && !wu.predicate()) return;
-                if (!top.MoveNext()) { r.stack.Pop(); continue; }
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Report(e); r.stack.Clear(); break; }
+                if (!more) { r.stack.Pop(); continue; }
                 cur = top.Current;
                 if (cur is IEnumerator inner) { r.stack.Push(inner); continue; }
                 if (cur is WaitUntil w && w.predicate()) continue;
@@ -165,7 +170,14 @@ namespace UnityEngine
             MethodInfo m = Find(mb.GetType(), name);
             if (m == null) return;
             try { m.Invoke(mb, null); }
-            catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+            catch (TargetInvocationException e) { Report(e.InnerException); }
+        }
+
+        /// <summary>Host entry: logs an exception of the scripts and keeps it in errors.</summary>
+        public static void Report(Exception e)
+        {
+            errors.Add(e);
+            Debug.LogError(e);
         }
 
         private static MethodInfo Find(Type type, string name)
