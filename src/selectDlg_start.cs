@@ -142,5 +142,7 @@ public class selectDlg_start : MonoBehaviour {
 		setPropImg (MagicElim.bStartProp_Cross,propBG_Cross,propTextObj_Cross);
 	}
 	private void setPropImg(bool bset,Image bgImg,GameObject textObj){
+		bgImg.color = bset ? Color.white : new Color(0.5f,0.5f,0.5f,1f);
+		textObj.SetActive (bset);
 	}
 }
