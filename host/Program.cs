@@ -61,6 +61,7 @@ public static class Host
             if (b.name != name || !b.interactable || !b.enabled) continue;
             try { b.onClick.Invoke(); }
             catch (Exception e) { Runtime.Report(e); }
+            Input.mouseUp = true;   // the press on the button is released in this frame, as in Unity
             Runtime.Frame();
             return true;
         }
@@ -106,6 +107,14 @@ public static class Host
         var open = new List<string>();
         foreach (var d in Scenes.dialogs) if (d != null && d.activeInHierarchy) open.Add(d.name);
         sb.AppendLine("dialogs: " + (open.Count == 0 ? "none" : string.Join(", ", open)));
+        foreach (var d in Scenes.dialogs)
+        {
+            if (d == null || !d.activeInHierarchy) continue;
+            var icons = new List<string>();
+            foreach (var img in d.GetComponentsInChildren<Image>()) if (img.sprite != null) icons.Add(img.name + "=" + img.sprite.name);
+            foreach (var sr in d.GetComponentsInChildren<SpriteRenderer>()) if (sr.sprite != null) icons.Add(sr.name + "=" + sr.sprite.name);
+            if (icons.Count > 0) sb.AppendLine("icons in " + d.name + ": " + string.Join(", ", icons));
+        }
         foreach (var row in Board()) sb.AppendLine(row);
         return sb.ToString();
     }

@@ -1741,7 +1741,7 @@ public partial class cube : MonoBehaviour
 			}
 		};
 		// Points for each kind of match. The four-in-a-row kinds give 50, five in a row gives 100,
-		// and each pair of combined special pieces gives 20. ET_EFFECT gives 0, so any points for
+		// and each pair of combined special pieces gives 20. ET_NULL gives 0, so any points for
 		// it come from the other tables.
 		this.score_elimtype = new Dictionary<cube.eElimType, int>
 		{
@@ -1822,7 +1822,7 @@ public partial class cube : MonoBehaviour
 				2000
 			},
 			{
-				cube.eElimType.ET_EFFECT,
+				cube.eElimType.ET_NULL,
 				0
 			},
 			{

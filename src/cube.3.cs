@@ -31,8 +31,8 @@ public partial class cube : MonoBehaviour {
 	}
 	/// <summary>
 	/// Fills matrixPoss with the centered cell positions, creates pieces, floor tiles and overlays,
-	/// then runs adjustcube. This must run after levelsc is set, and it does nothing when levelsc
-	/// is null.
+	/// then runs adjustcube and applies the start boosters (startProp). This must run after levelsc
+	/// is set, and it does nothing when levelsc is null.
 	/// </summary>
 	public void setcube(){
 		if (null == levelsc) {
@@ -86,6 +86,8 @@ public partial class cube : MonoBehaviour {
 		makeup ();
 		
 		adjustcube ();
+
+		startProp ();
 	}
 	/// <summary>
 	/// Rebuilds the board from initMatrix. Existing pieces are destroyed first, adjustcube runs

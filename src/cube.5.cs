@@ -340,7 +340,7 @@ public partial class cube : MonoBehaviour
 		}
 		else if (rowcount == 4)
 		{
-			elimItem.type = eElimType.ET_FOUR_VER;
+			elimItem.type = eElimType.ET_FOUR_HOR;
 		}
 		else
 		{

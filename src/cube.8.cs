@@ -505,15 +505,16 @@ public partial class cube : MonoBehaviour
     }
     private void startProp_add5()
     {
-
+        levelsc.leftStep += 5;
+        levelsc.event_setstep();
     }
     private void startProp_color()
     {
-
+        transformObj_randomPos(getRandomJellyIndex(true) + 20);
     }
     private void startProp_cross()
     {
-
+        transformObj_randomPos(getRandomJellyIndex(true) + 80);
     }
     //-----------------transform----------------------------
     /// <summary>
