@@ -58,7 +58,7 @@ public static class Host
     {
         foreach (var b in UnityEngine.Object.FindObjectsOfType<Button>())
         {
-            if (b.name != name || !b.interactable || !b.enabled) continue;
+            if (b.name != name || !b.enabled) continue;
             try { b.onClick.Invoke(); }
             catch (Exception e) { Runtime.Report(e); }
             Input.mouseUp = true;   // the press on the button is released in this frame, as in Unity

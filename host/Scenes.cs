@@ -73,7 +73,7 @@ public static partial class Scenes
     {
         dialogs.Clear();
         var cam = new GameObject("Main Camera").AddComponent<Camera>();
-        cam.tag = "MainCamera";
+        cam.gameObject.tag = "MainCamera";
         cam.transform.position = new Vector3(0, 0, -10);
         return cam;
     }
@@ -325,7 +325,6 @@ public static partial class Scenes
         audio.as_game = audioObj.AddComponent<AudioSource>();
         audio.as_eles = new[] { audioObj.AddComponent<AudioSource>(), audioObj.AddComponent<AudioSource>(), audioObj.AddComponent<AudioSource>() };
         audio.as_BGM.clip = Art<AudioClip>("bgm_game");
-        audio.as_BGM.loop = true;
         // Every clip gets a named placeholder; the element sounds are arrays read at 0..2.
         foreach (var f in typeof(audioManager_game).GetFields())
         {

@@ -20,8 +20,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public AudioClip clip;
-        public bool loop;
-        public float volume = 1;
         public bool isPlaying { get; private set; }
         /// <summary>The clip last started, for the host and the tests.</summary>
         public AudioClip lastPlayed { get; private set; }
@@ -50,6 +48,5 @@ namespace UnityEngine
     {
         public Vector2 velocity;
         public void AddForce(Vector2 force, ForceMode2D mode) { velocity = velocity + force; }
-        public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
     }
 }

@@ -14,7 +14,7 @@ namespace UnityEngine
         public static float time { get; internal set; }
     }
 
-    public enum KeyCode { None, P }
+    public enum KeyCode { P }
 
     public static class Input
     {
@@ -36,7 +36,7 @@ namespace UnityEngine
         }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android, IPhonePlayer, WebGLPlayer }
+    public enum RuntimePlatform { LinuxPlayer, WebGLPlayer }
 
     public enum SystemLanguage { Chinese, ChineseSimplified, ChineseTraditional, English }
 
@@ -115,7 +115,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 9.6f;
 
         public static Camera main

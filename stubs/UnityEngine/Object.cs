@@ -31,7 +31,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Clone.Copy(original, null); }
         public static Object Instantiate(Object original) { return Clone.Copy(original, null); }
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone.Copy(original, parent); }
 
         public static void Destroy(Object obj) { Runtime.Destroy(obj, 0); }
         public static void Destroy(Object obj, float t) { Runtime.Destroy(obj, t); }
@@ -44,7 +43,6 @@ namespace UnityEngine
             return found.ToArray();
         }
 
-        public static void DontDestroyOnLoad(Object obj) { Runtime.keep.Add(obj is Component c ? c.gameObject : (GameObject)obj); }
     }
 
     public class GameObject : Object
@@ -54,7 +52,6 @@ namespace UnityEngine
         private Transform trans;
 
         public string tag = "Untagged";
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
         public GameObject(string name, params Type[] components) : this(name, Array.IndexOf(components, typeof(RectTransform)) >= 0)
         {
@@ -119,22 +116,11 @@ namespace UnityEngine
             foreach (Transform child in trans.children) child.gameObject.Collect(list, includeInactive);
         }
 
-        /// <summary>Finds an active object by name, or by a path "a/b" of names.</summary>
+        /// <summary>Finds an active object by name.</summary>
         public static GameObject Find(string name)
         {
-            string[] parts = name.Split('/');
             foreach (var go in Runtime.objects)
-            {
-                if (go.destroyed || go.name != parts[parts.Length - 1] || !go.activeInHierarchy) continue;
-                Transform t = go.transform;
-                bool ok = true;
-                for (int i = parts.Length - 2; i >= 0 && ok; i--)
-                {
-                    t = t.parent;
-                    ok = t != null && t.name == parts[i];
-                }
-                if (ok) return go;
-            }
+                if (!go.destroyed && go.name == name && go.activeInHierarchy) return go;
             return null;
         }
     }
@@ -145,11 +131,8 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } set { go.tag = value; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return go.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
     public class Behaviour : Component
@@ -177,7 +160,6 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Runtime.Schedule(this, methodName, time, repeatRate); }
         public void CancelInvoke() { Runtime.invokes.RemoveAll(i => i.owner == this); }
         public void CancelInvoke(string methodName) { Runtime.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
-        public bool IsInvoking(string methodName) { return Runtime.invokes.Exists(i => i.owner == this && i.method == methodName); }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -187,10 +169,7 @@ namespace UnityEngine
             Runtime.Step(r);
             return new Coroutine { routine = r };
         }
-        public void StopCoroutine(Coroutine c) { if (c != null) routines.Remove(c.routine); }
-        public void StopAllCoroutines() { routines.Clear(); }
 
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public class Coroutine { internal Runtime.Routine routine; }
@@ -201,7 +180,6 @@ namespace UnityEngine
         private Transform parentT;
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
-        public Quaternion localRotation = Quaternion.identity;
 
         public Transform parent { get { return parentT; } set { SetParent(value, true); } }
         public int childCount { get { return children.Count; } }
@@ -214,9 +192,6 @@ namespace UnityEngine
             get { return parentT == null ? localPosition : parentT.position + Vector3.Scale(parentT.lossyScale, localPosition); }
             set { localPosition = parentT == null ? value : Div(value - parentT.position, parentT.lossyScale); }
         }
-        public Quaternion rotation { get { return localRotation; } set { localRotation = value; } }
-        public Vector3 eulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
-        public Vector3 localEulerAngles { get { return eulerAngles; } set { eulerAngles = value; } }
 
         private static Vector3 Div(Vector3 v, Vector3 s)
         {
@@ -241,11 +216,6 @@ namespace UnityEngine
         }
 
         public void Translate(Vector3 translation) { position = position + translation; }
-        public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
-        public void Rotate(Vector3 euler) { eulerAngles = eulerAngles + euler; }
-        public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-        public void SetAsLastSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Add(this); } }
-        public void SetAsFirstSibling() { if (parentT != null) { parentT.children.Remove(this); parentT.children.Insert(0, this); } }
 
         public Transform Find(string n)
         {
@@ -256,7 +226,6 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        public Vector2 sizeDelta;
         public Vector2 anchoredPosition
         {
             get { return new Vector2(localPosition.x, localPosition.y); }
@@ -266,10 +235,4 @@ namespace UnityEngine
 
     public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
-    public class RequireComponent : Attribute { public RequireComponent(Type t) { } }
-    public class Header : Attribute { public Header(string h) { } }
-    public class Range : Attribute { public Range(float a, float b) { } }
-    public class Tooltip : Attribute { public Tooltip(string t) { } }
-    public class AddComponentMenu : Attribute { public AddComponentMenu(string t) { } }
-    public class ExecuteInEditMode : Attribute { }
 }

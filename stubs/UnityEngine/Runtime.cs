@@ -216,8 +216,6 @@ namespace UnityEngine
             map[src.transform] = t;
             t.localPosition = src.transform.localPosition;
             t.localScale = src.transform.localScale;
-            t.localRotation = src.transform.localRotation;
-            if (src.transform is RectTransform rs) ((RectTransform)t).sizeDelta = rs.sizeDelta;
             foreach (var comp in src.components)
             {
                 if (comp is Transform) continue;

@@ -10,7 +10,6 @@ namespace UnityEngine.Events
     {
         private readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action a) { listeners.Add(a); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke() { foreach (var a in listeners.ToArray()) a(); }
     }
 }
@@ -35,7 +34,6 @@ namespace UnityEngine.UI
 
     public class Button : Behaviour
     {
-        public bool interactable = true;
         public Events.UnityEvent onClick = new Events.UnityEvent();
     }
 
