@@ -324,7 +324,7 @@ public partial class cube : MonoBehaviour
 			for (int j = 0; j < rowcount; j++)
 			{
 				Vector2 item = new Vector2(rowindex, coli - j - 1);
-				rowElims[index].poss.Add(item);
+				if (!rowElims[index].poss.Contains(item)) rowElims[index].poss.Add(item);
 			}
 			return;
 		}
@@ -523,7 +523,7 @@ public partial class cube : MonoBehaviour
 			for (int j = 0; j < colcount; j++)
 			{
 				Vector2 item = new Vector2(rowi - j - 1, colindex);
-				colElims[index].poss.Add(item);
+				if (!colElims[index].poss.Contains(item)) colElims[index].poss.Add(item);
 			}
 			return;
 		}
@@ -723,7 +723,7 @@ public partial class cube : MonoBehaviour
 				for (int j = 0; j < count; j++)
 				{
 					Vector2 item = new Vector2(rowi - j - 1, coli);
-					matrixElims[index].poss.Add(item);
+					if (!matrixElims[index].poss.Contains(item)) matrixElims[index].poss.Add(item);
 				}
 				return;
 			}
