@@ -183,7 +183,6 @@ public class MapTests
     {
         string dir = Play.Fresh();
         Data.preference.power = 20;
-        Data.writePref();
         Data.preference.powerTick = DateTime.Now.Ticks - TimeSpan.FromMinutes(15).Ticks;
         Data.writePref();
         Play.Fresh("select1", dir);
