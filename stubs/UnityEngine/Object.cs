@@ -4,7 +4,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -42,7 +41,6 @@ namespace UnityEngine
                     foreach (var c in go.components) if (c is T t && !c.destroyed) found.Add(t);
             return found.ToArray();
         }
-
     }
 
     public class GameObject : Object
