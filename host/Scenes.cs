@@ -536,7 +536,7 @@ public static partial class Scenes
         GameObject startItem = Obj("startTargetItem", prefabs);
         startItem.AddComponent<SpriteRenderer>();
         startTarget.prefab_item = startItem;
-        startTarget.itemSprs = Sprites("target", 15);
+        startTarget.itemSprs = Sprites("target", 17);
 
         // Props: the buttons' panel, the mode panels and mask they switch, the pause button.
         var prop = Add<levelProp>("levelProp", canvas);

@@ -91,8 +91,7 @@ public partial class cube : MonoBehaviour {
 	}
 	/// <summary>
 	/// Rebuilds the board from initMatrix. Existing pieces are destroyed first, adjustcube runs
-	/// again, and the floor tiles are then rebuilt. The overlay rebuild adds rows to upMatrix
-	/// without clearing it first.
+	/// again, and the floor tiles and overlays are then rebuilt.
 	/// </summary>
 	public void resetcube(){
 	
@@ -130,10 +129,13 @@ public partial class cube : MonoBehaviour {
 		for (int i=0; i<num_row; i++) {
 			for(int j=0;j<num_col;j++){
 				Destroy(baseMatrix[i][j]);
+				Destroy(upMatrix[i][j]);
 			}
 			baseMatrix[i].Clear();
+			upMatrix[i].Clear();
 		}
 		baseMatrix.Clear ();
+		upMatrix.Clear ();
 		
 		makebase ();
 		makeup ();
@@ -255,7 +257,7 @@ public partial class cube : MonoBehaviour {
 	/// Replaces the piece at pos with the first level color that differs from itself and from its
 	/// four orthogonal neighbors. If every level color is taken, the piece is left as it is. A
 	/// neighbor that is a rainbow ice piece counts with its current color. A neighbor missing from
-	/// the name table leaves its slot at 0.
+	/// the name table, or an empty neighbor, leaves its slot at 0.
 	/// </summary>
 	void adjustcube_jelly(Vector2 pos, int type){
 		GameObject self = matrix [(int)pos.x] [(int)pos.y];
@@ -272,9 +274,7 @@ public partial class cube : MonoBehaviour {
 		int second = 0;
 		int third = 0; 
 		int fourth = 0;
-		// This dereferences the neighbor's name without a null check, so every cell next to pos
-		// must hold an object.
-		if (((int)pos.x - 1) >= 0 && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x - 1][(int)pos.y].name)) {
+		if (((int)pos.x - 1) >= 0 && matrix[(int)pos.x - 1][(int)pos.y] != null && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x - 1][(int)pos.y].name)) {
 			first = MagicElim.jellyName2Index [matrix [(int)pos.x - 1] [(int)pos.y].name];
 			if (first > 0) {
 				first %= 20;
@@ -284,7 +284,7 @@ public partial class cube : MonoBehaviour {
 				}
 			}
 		}
-		if (((int)pos.x + 1) < num_row && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x + 1][(int)pos.y].name)) {
+		if (((int)pos.x + 1) < num_row && matrix[(int)pos.x + 1][(int)pos.y] != null && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x + 1][(int)pos.y].name)) {
 			second = MagicElim.jellyName2Index [matrix [(int)pos.x + 1] [(int)pos.y].name];
 			if (second > 0) {
 				second %= 20;
@@ -294,7 +294,7 @@ public partial class cube : MonoBehaviour {
 				}
 			}
 		}
-		if (((int)pos.y - 1) >= 0 && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x][(int)pos.y - 1].name)) {
+		if (((int)pos.y - 1) >= 0 && matrix[(int)pos.x][(int)pos.y - 1] != null && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x][(int)pos.y - 1].name)) {
 			fourth = MagicElim.jellyName2Index [matrix [(int)pos.x] [(int)pos.y - 1].name];
 			if (fourth > 0) {
 				fourth %= 20;
@@ -304,7 +304,7 @@ public partial class cube : MonoBehaviour {
 				}
 			}
 		}
-		if (((int)pos.y + 1) < num_col && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x][(int)pos.y + 1].name)) {
+		if (((int)pos.y + 1) < num_col && matrix[(int)pos.x][(int)pos.y + 1] != null && MagicElim.jellyName2Index.ContainsKey(matrix[(int)pos.x][(int)pos.y + 1].name)) {
 			third = MagicElim.jellyName2Index [matrix [(int)pos.x] [(int)pos.y + 1].name];
 			if (third > 0) {
 				third %= 20;
@@ -880,10 +880,9 @@ public partial class cube : MonoBehaviour {
 			}//end of for j ...
 		}//end of for i ..
 		
-		for (int i=0; (levelsc.leftStep>0 && i<score_basic); i++) {
+		for (int i=0; (levelsc.leftStep>0 && i<score_basic && randomlist.Count>0); i++) {
 
-			// If more moves remain than plain pieces exist, randomlist runs out and Range(0, 0)
-			// returns 0, which then fails to index.
+			// Stops when the plain pieces run out; the moves left are spent in the next round.
 			int rand = UnityEngine.Random.Range (0, randomlist.Count);
 			Vector2 pos = randomlist [rand];
 			

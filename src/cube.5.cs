@@ -246,13 +246,20 @@ public partial class cube : MonoBehaviour
 			}
 		}
 		int num9 = 1;
-		// The scan starts with count 1 at column 0 even if that cell is empty; compareElim then
-		// decides whether column 1 joins it.
-		GameObject left = matrix[rowindex][0];
+		// The scan starts with count 1 at column 0 even if that cell is empty or under an up
+		// element; compareElim then decides whether column 1 joins it.
+		GameObject left = isUpEle(rowindex, 0) ? null : matrix[rowindex][0];
 		for (int l = 1; l < num_col; l++)
 		{
-			if (isUpEle(rowindex, l))
+			if (isUpEle(rowindex, l) || matrix[rowindex][l] == null)
 			{
+				// An empty cell or one under an up element ends the run, as in calMatrixElim.
+				if (num9 >= 2)
+				{
+					calRowElim_addrowElim(rowindex, l, num9, ref list);
+				}
+				num9 = 1;
+				left = null;
 				continue;
 			}
 			GameObject gameObject4 = matrix[rowindex][l];
@@ -452,11 +459,18 @@ public partial class cube : MonoBehaviour
 			}
 		}
 		int num9 = 1;
-		GameObject left = matrix[0][colindex];
+		GameObject left = isUpEle(0, colindex) ? null : matrix[0][colindex];
 		for (int l = 1; l < num_row; l++)
 		{
-			if (isUpEle(l, colindex))
+			if (isUpEle(l, colindex) || matrix[l][colindex] == null)
 			{
+				// An empty cell or one under an up element ends the run, as in calMatrixElim.
+				if (num9 >= 2)
+				{
+					calColElim_addcolElim(l, colindex, num9, ref list);
+				}
+				num9 = 1;
+				left = null;
 				continue;
 			}
 			GameObject gameObject4 = matrix[l][colindex];
@@ -1116,9 +1130,9 @@ public partial class cube : MonoBehaviour
 										}
 										else if (num4 > 0)
 										{
-											// Indices above 20 fold back with modulo 21, so index
-											// 101 gives action index 101 % 21 = 17.
-											component.actionIndex = num4 % 21;
+											// Indices above 20 fold back with modulo 20, so index
+											// 101 gives action index 101 % 20 = 1.
+											component.actionIndex = num4 % 20;
 										}
 									}
 									ElimEleItem elimEleItem = new ElimEleItem();

@@ -461,9 +461,8 @@ public partial class cube : MonoBehaviour
         // added.
         if (!bContain)
         {
-            // If the middle cell is occupied, bContain stays false and the method returns false
-            // below even though pos was set. Only the empty-middle path can succeed here.
             addItem.pos = elimItem.poss[(int)elimItem.poss.Count / 2];
+            bContain = null != matrix[(int)addItem.pos.x][(int)addItem.pos.y];
             if (null == matrix[(int)addItem.pos.x][(int)addItem.pos.y])
             {
                 for (int i = 0; i < elimItem.poss.Count; i++)
@@ -761,7 +760,7 @@ public partial class cube : MonoBehaviour
         }
         else if (isJellyLineIndex_ver(index))
         {
-            return eElimPropType.EP_LINE_HOR;
+            return eElimPropType.EP_LINE_VER;
         }
         else if (isJellyCrackerIndex(index))
         {

@@ -47,7 +47,7 @@ public partial class cube : MonoBehaviour {
 
         List<Vector2> newlist = new List<Vector2>();
 
-        while(findrow < num_row)
+        while(findrow <= endrow + 1)
         {
 
             // The scan ran past the top fillable row, so a new tile is made for (row, col). It is
@@ -609,13 +609,14 @@ public partial class cube : MonoBehaviour {
             return true;
 
 
-        bool bDown = fillMatrix_fallfill_DepthItem(row + 1, col - 1, orirow, oricol, ref pathitem, ref bFallPosIndex);
-
-
-        // The right diagonal works on a copy, so both diagonal routes survive for comparison.
+        // The right diagonal works on a copy taken before the left one runs, so both diagonal
+        // routes survive for comparison.
         sFallingpath pathitem2 = new sFallingpath();
         pathitem2.oriPos = pathitem.oriPos;
         pathitem2.path.AddRange(pathitem.path);
+
+        bool bDown = fillMatrix_fallfill_DepthItem(row + 1, col - 1, orirow, oricol, ref pathitem, ref bFallPosIndex);
+
 
         int bFallPosIndex2 = -1;
 
@@ -1623,7 +1624,7 @@ public partial class cube : MonoBehaviour {
 
                 bElimination = eliminate(1, (int)moveCubePos.x, (int)moveCubePos.y);
 
-                levelsc.event_movestopAftercube(0, (int)moveCubePos.x);
+                levelsc.event_movestopAftercube(1, (int)moveCubePos.y);
             }
         }
 

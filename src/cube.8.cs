@@ -187,8 +187,8 @@ public partial class cube : MonoBehaviour
             {
                 var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
                 swapPosB = getcubepositon(worldPos);
-                // Tapping A a second time clears the highlights and sets the count back to 1.
-                // Execution still falls through, so this same tap is then validated as B.
+                // Tapping A a second time clears the highlights and sets the count back to 1, so
+                // the next tap picks A again.
                 if(swapPosA == swapPosB)
                 {
                     //-----clear click effect
@@ -199,6 +199,7 @@ public partial class cube : MonoBehaviour
                     propIterlist.Clear();
                     //--------------------
                     swapTouchCount = 1;
+                    return;
                 }
                 if (swapPosB.x == -1 || swapPosB.y == -1
                     || isBlock(0, (int)swapPosB.x, (int)swapPosB.y)

@@ -20,10 +20,10 @@ public class encriptLevel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Encrypts the data directory of every stage target, in list order.
+	/// Encrypts the data directory of every stage target from index startlevel on, in list order.
 	/// </summary>
 	public void doit(int startlevel){
-			for (int i = 0; i < select_stage.targets.Count; i++) {
+			for (int i = startlevel; i < select_stage.targets.Count; i++) {
 				string dir = select_stage.targets [i].dataDir;
 				Data.encryptLevel (dir);
 		}

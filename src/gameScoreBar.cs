@@ -47,17 +47,17 @@ public class gameScoreBar : MonoBehaviour
     {
         scoreText.text = levelSc.score.ToString();
 
-        // Strictly greater: a score equal to a threshold does not light it.
-        if (levelSc.score > levelSc.starScore[0])
+        // A score equal to a threshold lights it, as on the win panel.
+        if (levelSc.score >= levelSc.starScore[0])
         {
             stars[0].GetComponent<UnityEngine.UI.Image>().sprite = starSpr;
         }
-        if (levelSc.score > levelSc.starScore[1])
+        if (levelSc.score >= levelSc.starScore[1])
         {
             stars[1].GetComponent<UnityEngine.UI.Image>().sprite = starSpr;
             stars[2].GetComponent<UnityEngine.UI.Image>().sprite = starSpr;
         }
-        if (levelSc.score > levelSc.starScore[2])
+        if (levelSc.score >= levelSc.starScore[2])
         {
             stars[3].GetComponent<UnityEngine.UI.Image>().sprite = starSpr;
             stars[4].GetComponent<UnityEngine.UI.Image>().sprite = starSpr;

@@ -31,7 +31,7 @@ public class gameStar : MonoBehaviour
         for (int i = 0; i < 3; i++)
         {
             // Each star is set on or off on every update, so lower scores switch stars back off.
-            if (levelSc.score > levelSc.starScore[i])
+            if (levelSc.score >= levelSc.starScore[i])
             {
                 starsImg[i].sprite = starSpr;
             }

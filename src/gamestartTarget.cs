@@ -7,13 +7,13 @@ public class gamestartTarget : MonoBehaviour
     public Sprite[] itemSprs;
 
     /// <summary>
-    /// Target index to sprite; this table lacks -8 and -61, which gameTarget supports.
+    /// Target index to sprite, the same table as gameTarget's.
     /// </summary>
     Dictionary<int, int> index_data2spr = new Dictionary<int, int> {
         { 0, 0 }, { 1, 1 }, { 2, 2 }, { 3, 3 },
         { 4, 4 }, { 5, 5 }, { 6, 6 }, { 7, 7 }, { 8, 8 },
         { -4, 9 }, { -5, 10 }, { -6, 11 }, { -21, 12 },
-        { -33, 13 }, { -51, 14 }
+        { -33, 13 }, { -51, 14 }, {-8 , 15}, {-61, 16 }
     };
 
     level levelSc;

@@ -188,6 +188,8 @@ public class jellyAnim : MonoBehaviour
             CancelInvoke("stopHorDelta");
             CancelInvoke("stopVerDelta");
             CancelInvoke("falldownDelta");
+            transform.localScale = new Vector2(1, 1);
+            bFalldownDown = true;
         }
         bMoving = true;
     }

@@ -104,7 +104,7 @@ public class moveStage : MonoBehaviour
 
             float deltax = currentPos.x - touchstartPos.x;
             // Releasing past 300 units changes page, with a right drag going to the previous page.
-            // A shorter drag springs back to where the touch began.
+            // A shorter drag springs back to where the touch began, in about five frames.
             if (Mathf.Abs(deltax) > 300)
             {
                 if (deltax > 0)
@@ -120,6 +120,7 @@ public class moveStage : MonoBehaviour
             {
                 bMoving = true;
                 destPos = movestartPos;
+                movelendelta = Mathf.Abs(levelsTrans.localPosition.x - destPos.x) / 5;
             }
 
             eventsys.enabled = true;
