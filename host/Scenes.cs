@@ -518,7 +518,7 @@ public static partial class Scenes
         var loseSc = lose.AddComponent<gameEnd_Lose>();
         Loc("loseTitle", lose, "失败了，还差这些目标", "Failed,goals left");
         loseSc.prefab_loseJelly = Add<Image>("loseItem", prefabs).gameObject;
-        loseSc.jellySprs = Sprites("target", 13);
+        loseSc.jellySprs = Sprites("target", 15);
         Btn("reloadScene", lose, levelSc.reloadScene);
         Btn("loadScene_select", lose, levelSc.loadScene_select);
         levelSc.gameEndDlg_Win = win;

@@ -12,7 +12,7 @@ public class gameEnd_Lose : MonoBehaviour {
     Dictionary<int, int> index_data2spr = new Dictionary<int, int> {
         { 0, 0 }, { 1, 1 }, { 2, 2 }, { 3, 3 },
         { 4, 4 }, { 5, 5 }, { 6, 6 }, { 7, 7 }, { 8, 8 },
-        { -4, 9 }, { -21, 10 }, { -33, 11 }, { -51, 12 }
+        { -4, 9 }, { -21, 10 }, { -33, 11 }, { -51, 12 }, { -8, 13 }, { -61, 14 }
     };
 
     void Start()

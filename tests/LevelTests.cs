@@ -150,6 +150,45 @@ public class LevelTests
     }
 
     [Fact]
+    public void ALevelWithEmptyCellsAndCloudAndRainbowGoalsLoadsAndRunsStopAtTheGaps()
+    {
+        // Empty cells (0) at (0,4) and (4,8), and a ready-made line of 1 at (1,3)-(1,5) above the first.
+        int[] init = Enumerable.Repeat(-1, 81).ToArray();
+        init[76] = init[44] = 0;
+        init[66] = init[67] = init[68] = 1;
+        string file = System.IO.Path.Combine(Application.streamingAssetsPath, "json", "gaps.json");
+        System.IO.File.WriteAllText(file, "{\"width\":9,\"height\":9,\"step\":20,\"targetIndexes\":[-61,-8],\"targetNumbers\":[1,1],"
+            + "\"starScore\":[100,200,300],\"jellyIndexes\":[1,2,4,5,6],\"jellyRands\":[10,10,10,10,10],\"initMatrix\":[" + string.Join(",", init) + "]}");
+        try
+        {
+            Play.Fresh("level_circle");
+            Runtime.Load("level_circle");
+            Lv.levelDataDir = "gaps.json";
+            Runtime.Frame();
+            Play.NoErrors();
+            Assert.Equal(new[] { "target16", "target15" }, UnityEngine.Object.FindObjectsOfType<SpriteRenderer>().Where(s => s.name == "startTargetItem(Clone)").Select(s => s.sprite.name));
+            Assert.Equal(new[] { (0, 4), (4, 8) }, Empty());
+            Assert.NotEqual(1, At(1, 4));
+            Host.Wait(3);
+            Paint();
+            Put(2, (0, 2), (0, 5), (0, 6), (2, 8), (3, 8), (8, 8));
+            SlideRow(0, 1);
+            Host.Wait(1);
+            Assert.Equal(2, At(0, 3));
+            SlideCol(5, 8);
+            Host.Wait(1);
+            Assert.Equal(2, At(5, 8));
+            Assert.Equal(new[] { (0, 4), (4, 8) }, Empty());
+            Assert.Equal("18", Play.Text("stepText"));
+
+            LoseNextMove();
+            Assert.Equal(new[] { "target14", "target13" }, UnityEngine.Object.FindObjectsOfType<Image>().Where(i => i.name == "loseItem(Clone)").Select(i => i.sprite.name));
+            Play.NoErrors();
+        }
+        finally { System.IO.File.Delete(file); }
+    }
+
+    [Fact]
     public void AMoveSlidesMatchesScoresCountsDownRefillsAndMakesAndFiresASpecialPiece()
     {
         Play.Fresh();
@@ -440,6 +479,7 @@ public class LevelTests
         var cases = new (Action setup, (int, int) at, int code, int merged)[] {
             (() => { Put(2, (1, 3), (2, 3), (3, 3), (0, 2)); SlideRow(0, 2); }, (0, 3), 102, 4),
             (() => { Put(2, (1, 0), (1, 1), (1, 3), (0, 2)); SlideCol(0, 2); }, (1, 2), 122, 4),
+            (() => { Put(2, (4, 8), (4, 0), (4, 1), (4, 2)); SlideRow(4, 4); }, (4, 3), 122, 4),
             (() => { Put(2, (1, 3), (2, 3), (3, 3), (4, 3), (0, 2)); SlideRow(0, 2); }, (0, 3), 22, 5),
             (() => { Put(2, (0, 0), (0, 1), (0, 8), (1, 2), (2, 2)); SlideRow(0, 4); }, (0, 2), 82, 5),
         };
@@ -480,6 +520,16 @@ public class LevelTests
             Assert.True(Lv.score - score > 30, "fired " + code);
             Settle();
         }
+
+        // A line of colour 2 that hits a same-colour element gives it colour 2 to take.
+        Play.Fresh();
+        Open(1);
+        Paint();
+        Put(-71, (6, 3));
+        Put(2, three);
+        Put(122, (0, 2));
+        SlideRow(0, 2);
+        Assert.Equal(2, GameObject.Find("ele_sameColor1(Clone)").GetComponent<ele_sameColor>().actionIndex);
         Play.NoErrors();
     }
 
@@ -562,6 +612,17 @@ public class LevelTests
         Assert.True(Until(() => Lv.score != score));
         Assert.True(Lv.score - score >= 3 * 3000);
         Assert.True(Until(() => Play.Open("gameEnd_Win")));
+        Play.NoErrors();
+
+        // More moves left than plain pieces: the two pieces turn first, the third move later.
+        Play.Fresh();
+        Open(1);
+        Win(4);
+        Assert.True(Until(() => GameObject.Find("WintipAnim(Clone)") != null));
+        Put(-4, Enumerable.Range(0, 81).Select(i => (i / 9, i % 9)).Where(p => p.Item1 > 0 || p.Item2 > 1).ToArray());
+        Assert.True(Until(() => Codes().Count(k => k > 80) == 2));
+        Assert.Equal("1", Play.Text("stepText"));
+        Assert.True(Until(() => Play.Open("gameEnd_Win"), 30));
         Play.NoErrors();
     }
 

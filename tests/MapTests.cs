@@ -85,6 +85,17 @@ public class MapTests
         Host.Wait(1);
         Assert.Null(GameObject.Find("title"));
         Assert.Equal(-1080 * 5, Page());
+
+        // Reopened on the first page, a short drag springs back and the arrows still work.
+        Data.writeStagePref(0);
+        Runtime.Load("select1");
+        Host.Wait(1);
+        Host.Drag(500, 900, 700, 900);
+        Host.Wait(1);
+        Assert.Equal(0, Page(), 3);
+        Play.Click("moveright");
+        Host.Wait(1);
+        Assert.Equal(-1080, Page());
         Play.NoErrors();
     }
 
