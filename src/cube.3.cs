@@ -862,7 +862,7 @@ public partial class cube : MonoBehaviour {
 	/// <summary>
 	/// Spends leftover moves, up to score_basic of them, on random plain pieces, one move per
 	/// piece. It then starts the particle flight, the transform after 0.5 s and the elimination
-	/// after 1.2 s. It returns false when no moves remain.
+	/// after 1.2 s. It returns false when no moves or no plain pieces remain.
 	/// </summary>
 	bool winAward(){
 		if( levelsc.leftStep<=0 ){
@@ -879,6 +879,9 @@ public partial class cube : MonoBehaviour {
 				}
 			}//end of for j ...
 		}//end of for i ..
+		if (randomlist.Count == 0) {
+			return false;
+		}
 		
 		for (int i=0; (levelsc.leftStep>0 && i<score_basic && randomlist.Count>0); i++) {
 

@@ -623,6 +623,15 @@ public class LevelTests
         Assert.True(Until(() => Codes().Count(k => k > 80) == 2));
         Assert.Equal("1", Play.Text("stepText"));
         Assert.True(Until(() => Play.Open("gameEnd_Win"), 30));
+
+        // No plain piece at all: the win shows with the moves left unspent.
+        Play.Fresh();
+        Open(1);
+        Win(4);
+        Assert.True(Until(() => GameObject.Find("WintipAnim(Clone)") != null));
+        Put(-4, Enumerable.Range(0, 81).Select(i => (i / 9, i % 9)).ToArray());
+        Assert.True(Until(() => Play.Open("gameEnd_Win")));
+        Assert.Equal("3", Play.Text("stepText"));
         Play.NoErrors();
     }
 
