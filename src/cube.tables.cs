@@ -106,23 +106,23 @@ public partial class cube : MonoBehaviour
 		this.index_data2ele = new Dictionary<int, int>
 		{
 			{
-				-2,
+				cube.constI_block,
 				0
 			},
 			{
-				-3,
+				cube.constI_pass,
 				1
 			},
 			{
-				-4,
+				cube.constI_ele_ice,
 				2
 			},
 			{
-				-5,
+				cube.constI_ele_ice_middle,
 				3
 			},
 			{
-				-6,
+				cube.constI_ele_ice_large,
 				4
 			},
 			{
@@ -154,7 +154,7 @@ public partial class cube : MonoBehaviour
 				11
 			},
 			{
-				-7,
+				cube.constI_ele_rainDrop,
 				12
 			},
 			{
@@ -199,11 +199,11 @@ public partial class cube : MonoBehaviour
 				2
 			},
 			{
-				-8,
+				cube.constI_ele_rainbow4,
 				3
 			},
 			{
-				-9,
+				cube.constI_ele_rainbow6,
 				4
 			}
 		};
@@ -263,7 +263,7 @@ public partial class cube : MonoBehaviour
 		};
 		this.jellyLineCrackerIndexes = new List<int>
 		{
-			21,
+			cube.constI_jellyCracker_green,
 			this.constI_jellyCracker_blue,
 			this.constI_jellyCracker_yellow,
 			this.constI_jellyCracker_pink,
@@ -1119,35 +1119,35 @@ public partial class cube : MonoBehaviour
 		{
 			{
 				this.constI_jellyChain_green,
-				1
+				cube.constI_jelly_green
 			},
 			{
 				this.constI_jellyChain_blue,
-				2
+				cube.constI_jelly_blue
 			},
 			{
 				this.constI_jellyChain_yellow,
-				3
+				cube.constI_jelly_yellow
 			},
 			{
 				this.constI_jellyChain_pink,
-				4
+				cube.constI_jelly_pink
 			},
 			{
 				this.constI_jellyChain_cyan,
-				5
+				cube.constI_jelly_cyan
 			},
 			{
 				this.constI_jellyChain_orange,
-				6
+				cube.constI_jelly_orange
 			},
 			{
 				this.constI_jellyChain_purred,
-				7
+				cube.constI_jelly_purred
 			},
 			{
 				this.constI_jellyChain_red,
-				8
+				cube.constI_jelly_red
 			},
 			{
 				this.constI_jellyChain_tight_green,
@@ -1214,12 +1214,12 @@ public partial class cube : MonoBehaviour
 				this.constI_jellyChain_tight_red
 			},
 			{
-				-6,
-				-5
+				cube.constI_ele_ice_large,
+				cube.constI_ele_ice_middle
 			},
 			{
-				-5,
-				-4
+				cube.constI_ele_ice_middle,
+				cube.constI_ele_ice
 			},
 			{
 				this.constI_baseEle3,
@@ -1394,7 +1394,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				1,
+				cube.constI_jelly_green,
 				new List<string>
 				{
 					this.constStr_jelly_green,
@@ -1408,7 +1408,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				2,
+				cube.constI_jelly_blue,
 				new List<string>
 				{
 					this.constStr_jelly_blue,
@@ -1422,7 +1422,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				3,
+				cube.constI_jelly_yellow,
 				new List<string>
 				{
 					this.constStr_jelly_yellow,
@@ -1436,7 +1436,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				4,
+				cube.constI_jelly_pink,
 				new List<string>
 				{
 					this.constStr_jelly_pink,
@@ -1450,7 +1450,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				5,
+				cube.constI_jelly_cyan,
 				new List<string>
 				{
 					this.constStr_jelly_cyan,
@@ -1464,7 +1464,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				6,
+				cube.constI_jelly_orange,
 				new List<string>
 				{
 					this.constStr_jelly_orange,
@@ -1478,7 +1478,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				7,
+				cube.constI_jelly_purred,
 				new List<string>
 				{
 					this.constStr_jelly_purred,
@@ -1492,7 +1492,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				8,
+				cube.constI_jelly_red,
 				new List<string>
 				{
 					this.constStr_jelly_red,
@@ -1506,7 +1506,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				-4,
+				cube.constI_ele_ice,
 				new List<string>
 				{
 					this.constStr_ele_ice
@@ -1541,14 +1541,14 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				-8,
+				cube.constI_ele_rainbow4,
 				new List<string>
 				{
 					this.constStr_ele_rainbow4
 				}
 			},
 			{
-				-7,
+				cube.constI_ele_rainDrop,
 				new List<string>
 				{
 					this.constStr_ele_rainDrop
@@ -1568,7 +1568,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				1,
+				cube.constI_jelly_green,
 				new List<string>
 				{
 					this.constStr_jelly_green,
@@ -1581,7 +1581,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				2,
+				cube.constI_jelly_blue,
 				new List<string>
 				{
 					this.constStr_jelly_blue,
@@ -1594,7 +1594,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				3,
+				cube.constI_jelly_yellow,
 				new List<string>
 				{
 					this.constStr_jelly_yellow,
@@ -1607,7 +1607,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				4,
+				cube.constI_jelly_pink,
 				new List<string>
 				{
 					this.constStr_jelly_pink,
@@ -1620,7 +1620,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				5,
+				cube.constI_jelly_cyan,
 				new List<string>
 				{
 					this.constStr_jelly_cyan,
@@ -1633,7 +1633,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				6,
+				cube.constI_jelly_orange,
 				new List<string>
 				{
 					this.constStr_jelly_orange,
@@ -1646,7 +1646,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				7,
+				cube.constI_jelly_purred,
 				new List<string>
 				{
 					this.constStr_jelly_purred,
@@ -1659,7 +1659,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				8,
+				cube.constI_jelly_red,
 				new List<string>
 				{
 					this.constStr_jelly_red,
@@ -1672,7 +1672,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				-4,
+				cube.constI_ele_ice,
 				new List<string>
 				{
 					this.constStr_ele_ice,
@@ -1699,7 +1699,7 @@ public partial class cube : MonoBehaviour
 				}
 			},
 			{
-				-8,
+				cube.constI_ele_rainbow4,
 				new List<string>
 				{
 					this.constStr_ele_rainbow4
