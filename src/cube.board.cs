@@ -211,8 +211,8 @@ public partial class cube : MonoBehaviour {
 			}
 			// Recoloring the middle cell breaks the run, for example cell 1 of a three-cell run or
 			// cell 2 of a five-cell run.
-			Vector2 mine = item[item.Count/2];
-			adjustcube_jelly(mine,type);
+			Vector2 middle = item[item.Count/2];
+			adjustcube_jelly(middle,type);
 		}
 
 		for (int i=0; i<elimpropAddlist.Count; i++) {
@@ -240,8 +240,8 @@ public partial class cube : MonoBehaviour {
 			type = 1;
 		}
 		if (item.Count <= 5) {
-			Vector2 mine = item [item.Count / 2];
-			adjustcube_jelly(mine,type);
+			Vector2 middle = item [item.Count / 2];
+			adjustcube_jelly(middle,type);
 		}
 		else if (item.Count <= 8) {
 			adjustcube_jelly(item[2], type);
@@ -382,18 +382,18 @@ public partial class cube : MonoBehaviour {
 	/// 0, the first loop finds nothing and index stays 1.
 	/// </summary>
 	int getRandomJellyIndex(bool bnormalJelly = false){
-		int randroot = 0;
+		int weightsum = 0;
 		for(int i=0;i<levelsc.jellytype.Count;i++){
-			randroot += levelsc.jellytype[i].randNumber;
+			weightsum += levelsc.jellytype[i].randNumber;
 		}
-		int rand = UnityEngine.Random.Range (1, randroot+1);
+		int rand = UnityEngine.Random.Range (1, weightsum+1);
 
-		int tempe = 0;
+		int runningsum = 0;
 		int index = 1;
 		for(int i=0;i<levelsc.jellytype.Count;i++){
 			level.jellytypeItem item = levelsc.jellytype[i];
-			tempe += item.randNumber;
-			if(tempe >= rand){
+			runningsum += item.randNumber;
+			if(runningsum >= rand){
 				index = item.index;
 				break;
 			}
@@ -432,8 +432,8 @@ public partial class cube : MonoBehaviour {
 			// Chain prefabs are grouped eight per band of 20, so the slot is (index % 20) - 1
 			// within the band plus eight times the band number counted from
 			// constI_jellyEffect_Max.
-			int gindex = (index-constI_jellyEffect_Max)/20;
-			obj = Instantiate (prefab_jellyChains [(index%20)-1+(gindex*8)]) as GameObject;
+			int band = (index-constI_jellyEffect_Max)/20;
+			obj = Instantiate (prefab_jellyChains [(index%20)-1+(band*8)]) as GameObject;
 		}else if(index>=constI_ele_can_green && index <=320){
 			obj = Instantiate (prefab_jellyCan [ index-constI_ele_can_green ]) as GameObject;
 		}else if(index>=constI_ele_lightning_green && index <=420){
@@ -466,9 +466,9 @@ public partial class cube : MonoBehaviour {
 	void makebase_fix(int rowi, int coli, int index){
 		if (index == 0)
 			return;
-		int ii = index_data2baseEle[index];
+		int prefabindex = index_data2baseEle[index];
 		
-		GameObject prefab = prefab_base_elements [ii];
+		GameObject prefab = prefab_base_elements [prefabindex];
 		GameObject obj = Instantiate (prefab) as GameObject;
 		obj.transform.SetParent(transform);
 		obj.transform.localPosition = matrixPoss [rowi] [coli];
@@ -490,9 +490,9 @@ public partial class cube : MonoBehaviour {
 	void makeup_fix(int rowi, int coli, int index){
 		if (index == 0)
 			return;
-		int ii = index_data2upEle[index];
+		int prefabindex = index_data2upEle[index];
 		
-		GameObject prefab = prefab_up_elements [ii];
+		GameObject prefab = prefab_up_elements [prefabindex];
 		GameObject obj = Instantiate (prefab) as GameObject;
 		obj.transform.SetParent(transform);
 		obj.transform.localPosition = matrixPoss [rowi] [coli];
@@ -507,8 +507,8 @@ public partial class cube : MonoBehaviour {
 	/// Points exactly on a cell edge match no cell.
 	/// </summary>
 	public Vector3 getcubepositon(Vector3 pos){
-		Vector3 tempe = new Vector3();
-		tempe.x = tempe.y = -1;
+		Vector3 cell = new Vector3();
+		cell.x = cell.y = -1;
 		
 		for (int i=0; i<num_row; i++) {
 			bool bfind = false;
@@ -519,8 +519,8 @@ public partial class cube : MonoBehaviour {
 				if(pos.x < worldpos.x+space_width/2 && pos.x > worldpos.x-space_width/2
 				   && pos.y < worldpos.y+space_height/2 && pos.y > worldpos.y-space_height/2)
 				{
-					tempe.x = i;
-					tempe.y = j;
+					cell.x = i;
+					cell.y = j;
 					bfind = true;
 					break;
 				}
@@ -528,7 +528,7 @@ public partial class cube : MonoBehaviour {
 			if(bfind)
 				break;
 		}
-		return tempe;
+		return cell;
 	}
 	public float getOffset(int type, int row, int col){
 		GameObject obj = matrix [row] [col];
