@@ -413,39 +413,39 @@ public partial class cube : MonoBehaviour {
 	void makejelly_fix(int row, int col, int index){
 		GameObject obj = null;
 		if(index<0){
-			obj = Instantiate (prefab_elements [index_data2ele [index]]) as GameObject;
+			obj = Instantiate (prefab_elements [index_data2ele [index]]);
 		}else if(index == 0){
 			Destroy(matrix[row][col]);
 			matrix[row][col] = null;
 			return;
 		}else if(index <= 20){
-			obj = Instantiate (prefab_jellys [index_data2obj[index]]) as GameObject;
+			obj = Instantiate (prefab_jellys [index_data2obj[index]]);
 		}else if(index <= 40){
-			obj = Instantiate (prefab_jellyCrackers [ index-21 ]) as GameObject;
+			obj = Instantiate (prefab_jellyCrackers [ index-21 ]);
 		}else if(index>=constI_jellyCross_green && index <=100){
-			obj = Instantiate (prefab_jellyCross [ index-constI_jellyCross_green]) as GameObject;
+			obj = Instantiate (prefab_jellyCross [ index-constI_jellyCross_green]);
 		}else if(index>=constI_jellyLineHor_green && index <=120){
-			obj = Instantiate (prefab_jellyLine_hor [ index-constI_jellyLineHor_green]) as GameObject;
+			obj = Instantiate (prefab_jellyLine_hor [ index-constI_jellyLineHor_green]);
 		}else if(index>=constI_jellyLineVer_green && index <=140){
-			obj = Instantiate (prefab_jellyLine_ver [ index-constI_jellyLineVer_green]) as GameObject;
+			obj = Instantiate (prefab_jellyLine_ver [ index-constI_jellyLineVer_green]);
 		}else if(index>=constI_jellyChain_green && index <=300){
 			// Chain prefabs are grouped eight per band of 20, so the slot is (index % 20) - 1
 			// within the band plus eight times the band number counted from
 			// constI_jellyEffect_Max.
 			int band = (index-constI_jellyEffect_Max)/20;
-			obj = Instantiate (prefab_jellyChains [(index%20)-1+(band*8)]) as GameObject;
+			obj = Instantiate (prefab_jellyChains [(index%20)-1+(band*8)]);
 		}else if(index>=constI_ele_can_green && index <=320){
-			obj = Instantiate (prefab_jellyCan [ index-constI_ele_can_green ]) as GameObject;
+			obj = Instantiate (prefab_jellyCan [ index-constI_ele_can_green ]);
 		}else if(index>=constI_ele_lightning_green && index <=420){
-			obj = Instantiate (prefab_eleLightning [ index-constI_ele_lightning_green]) as GameObject;
+			obj = Instantiate (prefab_eleLightning [ index-constI_ele_lightning_green]);
 		}else if(index>=constI_ele_lightning_green_stop && index <=440){
 			// Stopped lightning prefabs sit after the first eight lightning prefabs in the same
 			// array, hence the offset of 8.
-			obj = Instantiate (prefab_eleLightning[ index-constI_ele_lightning_green_stop+8]) as GameObject;
+			obj = Instantiate (prefab_eleLightning[ index-constI_ele_lightning_green_stop+8]);
 		}else if(index >= constI_jelly_piece_green && index <= 600){
-			obj = Instantiate (prefab_jellyPieces[index-constI_jelly_piece_green]) as GameObject;
+			obj = Instantiate (prefab_jellyPieces[index-constI_jelly_piece_green]);
 		}else{
-			obj = Instantiate (prefab_jellys [0]) as GameObject;
+			obj = Instantiate (prefab_jellys [0]);
 		}
 
 		obj.transform.SetParent(transform);
@@ -469,7 +469,7 @@ public partial class cube : MonoBehaviour {
 		int prefabindex = index_data2baseEle[index];
 		
 		GameObject prefab = prefab_base_elements [prefabindex];
-		GameObject obj = Instantiate (prefab) as GameObject;
+		GameObject obj = Instantiate (prefab);
 		obj.transform.SetParent(transform);
 		obj.transform.localPosition = matrixPoss [rowi] [coli];
 
@@ -493,7 +493,7 @@ public partial class cube : MonoBehaviour {
 		int prefabindex = index_data2upEle[index];
 		
 		GameObject prefab = prefab_up_elements [prefabindex];
-		GameObject obj = Instantiate (prefab) as GameObject;
+		GameObject obj = Instantiate (prefab);
 		obj.transform.SetParent(transform);
 		obj.transform.localPosition = matrixPoss [rowi] [coli];
 		
