@@ -845,8 +845,7 @@ public partial class cube : MonoBehaviour {
 			return false;
 		}
 		
-		string name = obj.name;
-		if (startEleName.Contains (name)) {
+		if (startEleName.Contains (obj.name)) {
 			return true;
 		}
 		return false;
