@@ -109,11 +109,11 @@ public partial class cube : MonoBehaviour
         //type: 0->hor 1->ver
 		if (type == constInt_hor) 
 		{
-			int s = 0;
-			int e = 0;
-			getBoundary_row(rowi,coli,ref s,ref e);
-			// The bounds from getBoundary_* are inclusive, so e is visited too.
-			for(int i = s;i <= e;i++)
+			int startcol = 0;
+			int endcol = 0;
+			getBoundary_row(rowi,coli,ref startcol,ref endcol);
+			// The bounds from getBoundary_* are inclusive, so endcol is visited too.
+			for(int i = startcol;i <= endcol;i++)
 			{
 				GameObject g = matrix [rowi] [i];
                 if (null == g) continue;
@@ -125,10 +125,10 @@ public partial class cube : MonoBehaviour
 		} 
 		else if (type == constInt_ver) 
 		{
-			int s = 0;
-			int e = 0;
-			getBoundary_col(rowi,coli,ref s,ref e);
-			for(int i = s;i <= e;i++)
+			int startrow = 0;
+			int endrow = 0;
+			getBoundary_col(rowi,coli,ref startrow,ref endrow);
+			for(int i = startrow;i <= endrow;i++)
 			{
 				GameObject g = matrix [i] [coli];
                 if (null == g) continue;
@@ -341,10 +341,10 @@ public partial class cube : MonoBehaviour
         {
             sMultiTransformItem item = elimedbase_transform_multi[i];
             GameObject b = baseMatrix[(int)item.pos.x][(int)item.pos.y];
-            ele_rainbow4 err = b.GetComponent<ele_rainbow4>();
+            ele_rainbow4 rainbow = b.GetComponent<ele_rainbow4>();
             for (int j = 0; j < item.indexs.Count; j++)
             {
-                err.setmask(item.indexs[j]);
+                rainbow.setmask(item.indexs[j]);
             }
         }
         //再上面的transform
@@ -557,8 +557,8 @@ public partial class cube : MonoBehaviour
 
         // Type 2 rescans the whole board after the fall. If new matches form, the board is
         // refilled again. Otherwise post-processing starts.
-        bool elimrigidbodyitem = eliminate(2, 0, 0);
-        if (elimrigidbodyitem)
+        bool beliminated = eliminate(2, 0, 0);
+        if (beliminated)
         {
             fillMatrix_Ori_delay();
         }
@@ -765,11 +765,11 @@ public partial class cube : MonoBehaviour
 
     IEnumerator anim_can_delta()
     {
-        int deltaCount = 0;
+        int frameCount = 0;
         // Runs at most 500 frames.
-        while (deltaCount < 500)
+        while (frameCount < 500)
         {
-            deltaCount++;
+            frameCount++;
             int i = 0;
             while (i < canjellylist.Count)
             {
@@ -826,10 +826,10 @@ public partial class cube : MonoBehaviour
     }
     IEnumerator anim_ele_samecolor_delta()
     {
-        int deltaCount = 0;
-        while (deltaCount < 500)
+        int frameCount = 0;
+        while (frameCount < 500)
         {
-            deltaCount++;
+            frameCount++;
             int i = 0;
             while (i < samecolorJellylist.Count)
             {
