@@ -10,13 +10,13 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	public void eliminateBaseCell_multi(sElimBaseMultiItem it)
 	{
-		GameObject gameObject = baseMatrix[(int)it.pos.x][(int)it.pos.y];
+		GameObject baseCell = baseMatrix[(int)it.pos.x][(int)it.pos.y];
 		if (it.type == 4)
 		{
-			ele_rainbow4 component = gameObject.GetComponent<ele_rainbow4>();
-			if (component.rainbowActive())
+			ele_rainbow4 rainbow4 = baseCell.GetComponent<ele_rainbow4>();
+			if (rainbow4.rainbowActive())
 			{
-				elimedJellys_destroy.Add(gameObject);
+				elimedJellys_destroy.Add(baseCell);
 				baseMatrix[(int)it.pos.x][(int)it.pos.y] = null;
 			}
 			else
@@ -36,11 +36,11 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	public void eliminateUpCell(Vector3 pos)
 	{
-		GameObject gameObject = upMatrix[(int)pos.x][(int)pos.y];
-		setTarget(gameObject, 1);
-		if (canDestroy(gameObject))
+		GameObject upCell = upMatrix[(int)pos.x][(int)pos.y];
+		setTarget(upCell, 1);
+		if (canDestroy(upCell))
 		{
-			elimedJellys_destroy.Add(gameObject);
+			elimedJellys_destroy.Add(upCell);
 			upMatrix[(int)pos.x][(int)pos.y] = null;
 		}
 		else
@@ -70,9 +70,9 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	private void addEliminateCell(ElimPropAddItem item)
 	{
-		int num = (int)item.pos.x;
-		int num2 = (int)item.pos.y;
-		if (!(matrix[num][num2] != null))
+		int row = (int)item.pos.x;
+		int col = (int)item.pos.y;
+		if (!(matrix[row][col] != null))
 		{
 			if (item.index < 0)
 			{
@@ -81,22 +81,22 @@ public partial class cube : MonoBehaviour
 			switch (item.type)
 			{
 			case eElimPropType.EP_RAINBOW:
-				makejelly_fix(num, num2, 0);
+				makejelly_fix(row, col, 0);
 				break;
 			case eElimPropType.EP_LINE_HOR:
-				makejelly_fix(num, num2, item.index % 20 + 100);
+				makejelly_fix(row, col, item.index % 20 + 100);
 				break;
 			case eElimPropType.EP_LINE_VER:
-				makejelly_fix(num, num2, item.index % 20 + 120);
+				makejelly_fix(row, col, item.index % 20 + 120);
 				break;
 			case eElimPropType.EP_CRACKER:
-				makejelly_fix(num, num2, item.index % 20 + 20);
+				makejelly_fix(row, col, item.index % 20 + 20);
 				break;
 			case eElimPropType.EP_CROSS:
-				makejelly_fix(num, num2, item.index % 20 + 80);
+				makejelly_fix(row, col, item.index % 20 + 80);
 				break;
 			case eElimPropType.EP_NORMAL:
-				makejelly_fix(num, num2, item.index % 20);
+				makejelly_fix(row, col, item.index % 20);
 				break;
 			}
 		}
@@ -113,22 +113,22 @@ public partial class cube : MonoBehaviour
 			return;
 		}
 		// -10000 marks "no group found"; a real group key of -10000 would be treated as missing.
-		int num = -10000;
+		int targetindex = -10000;
 		foreach (KeyValuePair<int, List<string>> targetNameGroup in targetNameGroups)
 		{
 			if (targetNameGroup.Value.Contains(obj.name))
 			{
-				num = targetNameGroup.Key;
+				targetindex = targetNameGroup.Key;
 				break;
 			}
 		}
-		if (num == -10000)
+		if (targetindex == -10000)
 		{
 			return;
 		}
 		for (int i = 0; i < levelsc.target.Count; i++)
 		{
-			if (levelsc.target[i].targetindex == num)
+			if (levelsc.target[i].targetindex == targetindex)
 			{
 				levelsc.target[i].leftNumber -= count;
 				if (levelsc.target[i].leftNumber < 0)
@@ -147,16 +147,16 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	private void calRowElim(int rowindex, int colindex)
 	{
-		List<ElimItem> list = new List<ElimItem>();
-		int num = 0;
-		int num2 = num_col - 1;
-		// num and num2 end as the first and last columns between the nearest blocking cells on
+		List<ElimItem> rowElims = new List<ElimItem>();
+		int startcol = 0;
+		int endcol = num_col - 1;
+		// startcol and endcol end as the first and last columns between the nearest blocking cells on
 		// either side, inclusive.
-		for (int num3 = colindex; num3 >= 0; num3--)
+		for (int col = colindex; col >= 0; col--)
 		{
-			if (isBlock(0, rowindex, num3) || isBlockEle(0, rowindex, num3) || isFallingEle(rowindex, num3))
+			if (isBlock(0, rowindex, col) || isBlockEle(0, rowindex, col) || isFallingEle(rowindex, col))
 			{
-				num = num3 + 1;
+				startcol = col + 1;
 				break;
 			}
 		}
@@ -164,76 +164,76 @@ public partial class cube : MonoBehaviour
 		{
 			if (isBlock(0, rowindex, i) || isBlockEle(0, rowindex, i) || isFallingEle(rowindex, i))
 			{
-				num2 = i - 1;
+				endcol = i - 1;
 				break;
 			}
 		}
-		for (int j = num; j <= num2; j++)
+		for (int j = startcol; j <= endcol; j++)
 		{
 			if (isPassed(0, rowindex, j) || isPassedEle(rowindex, j))
 			{
 				continue;
 			}
-			GameObject gameObject = matrix[rowindex][j];
-			if (!(null == gameObject))
+			GameObject jelly = matrix[rowindex][j];
+			if (!(null == jelly))
 			{
-				int num4 = rowindex;
-				int num5 = rowindex;
-				int num6 = rowindex - 1;
-				GameObject obj = gameObject;
-				while (num6 >= 0)
+				int startrow = rowindex;
+				int endrow = rowindex;
+				int uprow = rowindex - 1;
+				GameObject upLast = jelly;
+				while (uprow >= 0)
 				{
-					if (isUpEle(num6, j))
+					if (isUpEle(uprow, j))
 					{
 						break;
 					}
-					GameObject gameObject2 = matrix[num6][j];
-					if (null == gameObject2)
+					GameObject upJelly = matrix[uprow][j];
+					if (null == upJelly)
 					{
 						break;
 					}
-					if (!compareElim(obj, gameObject2))
+					if (!compareElim(upLast, upJelly))
 					{
 						break;
 					}
-					num4 = num6;
-					obj = gameObject2;
-					num6--;
+					startrow = uprow;
+					upLast = upJelly;
+					uprow--;
 				}
-				int num7 = rowindex + 1;
-				GameObject obj2 = gameObject;
-				while (num7 < num_row)
+				int downrow = rowindex + 1;
+				GameObject downLast = jelly;
+				while (downrow < num_row)
 				{
-					if (isUpEle(num7, j))
+					if (isUpEle(downrow, j))
 					{
 						break;
 					}
-					GameObject gameObject3 = matrix[num7][j];
-					if (null == gameObject3)
+					GameObject downJelly = matrix[downrow][j];
+					if (null == downJelly)
 					{
 						break;
 					}
-					if (!compareElim(obj2, gameObject3))
+					if (!compareElim(downLast, downJelly))
 					{
 						break;
 					}
-					num5 = num7;
-					obj2 = gameObject3;
-					num7++;
+					endrow = downrow;
+					downLast = downJelly;
+					downrow++;
 				}
-				int num8 = num5 - num4 + 1;
-				if (num8 >= 3)
+				int colcount = endrow - startrow + 1;
+				if (colcount >= 3)
 				{
 					ElimItem elimItem = new ElimItem();
-					for (int k = num4; k <= num5; k++)
+					for (int k = startrow; k <= endrow; k++)
 					{
 						elimItem.poss.Add(new Vector2(k, j));
 					}
-					if (num8 == 3)
+					if (colcount == 3)
 					{
 						elimItem.type = eElimType.ET_THREE;
 					}
-					else if (num8 == 4)
+					else if (colcount == 4)
 					{
 						elimItem.type = eElimType.ET_FOUR_VER;
 					}
@@ -241,11 +241,11 @@ public partial class cube : MonoBehaviour
 					{
 						elimItem.type = eElimType.ET_FIVE;
 					}
-					list.Add(elimItem);
+					rowElims.Add(elimItem);
 				}
 			}
 		}
-		int num9 = 1;
+		int rowcount = 1;
 		// The scan starts with count 1 at column 0 even if that cell is empty or under an up
 		// element; compareElim then decides whether column 1 joins it.
 		GameObject left = isUpEle(rowindex, 0) ? null : matrix[rowindex][0];
@@ -254,53 +254,53 @@ public partial class cube : MonoBehaviour
 			if (isUpEle(rowindex, l) || matrix[rowindex][l] == null)
 			{
 				// An empty cell or one under an up element ends the run, as in calMatrixElim.
-				if (num9 >= 2)
+				if (rowcount >= 2)
 				{
-					calRowElim_addrowElim(rowindex, l, num9, ref list);
+					calRowElim_addrowElim(rowindex, l, rowcount, ref rowElims);
 				}
-				num9 = 1;
+				rowcount = 1;
 				left = null;
 				continue;
 			}
-			GameObject gameObject4 = matrix[rowindex][l];
-			if (!(gameObject4 == null))
+			GameObject jelly = matrix[rowindex][l];
+			if (!(jelly == null))
 			{
-				if (compareElim(gameObject4, left))
+				if (compareElim(jelly, left))
 				{
-					num9++;
-					left = gameObject4;
+					rowcount++;
+					left = jelly;
 					continue;
 				}
 				// A run of two is passed on but calRowElim_addrowElim discards anything under
 				// three.
-				if (num9 >= 2)
+				if (rowcount >= 2)
 				{
-					calRowElim_addrowElim(rowindex, l, num9, ref list);
+					calRowElim_addrowElim(rowindex, l, rowcount, ref rowElims);
 				}
-				num9 = 1;
-				left = gameObject4;
+				rowcount = 1;
+				left = jelly;
 			}
 		}
-		if (num9 >= 2)
+		if (rowcount >= 2)
 		{
 			// num_col is the exclusive end for a run reaching the last column.
-			calRowElim_addrowElim(rowindex, num_col, num9, ref list);
+			calRowElim_addrowElim(rowindex, num_col, rowcount, ref rowElims);
 		}
-		int num10 = 0;
-		while (num10 < list.Count)
+		int index = 0;
+		while (index < rowElims.Count)
 		{
 			// Mode 0 is a row check; matches that calElimPropAdd turns into a new special piece
 			// leave the plain list.
-			if (calElimPropAdd(0, rowindex, colindex, list[num10]))
+			if (calElimPropAdd(0, rowindex, colindex, rowElims[index]))
 			{
-				list.RemoveAt(num10);
+				rowElims.RemoveAt(index);
 			}
 			else
 			{
-				num10++;
+				index++;
 			}
 		}
-		elimlist.AddRange(list);
+		elimlist.AddRange(rowElims);
 	}
 
 	/// <summary>
@@ -313,21 +313,21 @@ public partial class cube : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
-		List<int> list = new List<int>();
+		bool bFound = false;
+		List<int> crossIndexs = new List<int>();
 		for (int i = 0; i < rowcount; i++)
 		{
-			Vector2 poss = new Vector2(rowindex, coli - i - 1);
-			elimContainPoss(rowElims, poss, ref list);
-			if (list.Count > 0)
+			Vector2 pos = new Vector2(rowindex, coli - i - 1);
+			elimContainPoss(rowElims, pos, ref crossIndexs);
+			if (crossIndexs.Count > 0)
 			{
-				flag = true;
+				bFound = true;
 				break;
 			}
 		}
-		if (flag)
+		if (bFound)
 		{
-			int index = getCrossType(ref rowElims, list, rowcount);
+			int index = getCrossType(ref rowElims, crossIndexs, rowcount);
 			for (int j = 0; j < rowcount; j++)
 			{
 				Vector2 item = new Vector2(rowindex, coli - j - 1);
@@ -338,8 +338,8 @@ public partial class cube : MonoBehaviour
 		ElimItem elimItem = new ElimItem();
 		for (int k = 0; k < rowcount; k++)
 		{
-			Vector2 item2 = new Vector2(rowindex, coli - k - 1);
-			elimItem.poss.Add(item2);
+			Vector2 item = new Vector2(rowindex, coli - k - 1);
+			elimItem.poss.Add(item);
 		}
 		if (rowcount == 3)
 		{
@@ -361,14 +361,14 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	private void calColElim(int rowindex, int colindex)
 	{
-		List<ElimItem> list = new List<ElimItem>();
-		int num = 0;
-		int num2 = num_row - 1;
-		for (int num3 = rowindex; num3 >= 0; num3--)
+		List<ElimItem> colElims = new List<ElimItem>();
+		int startrow = 0;
+		int endrow = num_row - 1;
+		for (int row = rowindex; row >= 0; row--)
 		{
-			if (isBlock(1, num3, colindex) || isBlockEle(1, num3, colindex) || isFallingEle(num3, colindex))
+			if (isBlock(1, row, colindex) || isBlockEle(1, row, colindex) || isFallingEle(row, colindex))
 			{
-				num = num3 + 1;
+				startrow = row + 1;
 				break;
 			}
 		}
@@ -376,77 +376,77 @@ public partial class cube : MonoBehaviour
 		{
 			if (isBlock(1, i, colindex) || isBlockEle(1, i, colindex) || isFallingEle(i, colindex))
 			{
-				num2 = i - 1;
+				endrow = i - 1;
 				break;
 			}
 		}
-		for (int j = num; j <= num2; j++)
+		for (int j = startrow; j <= endrow; j++)
 		{
 			if (isPassed(1, j, colindex) || isPassedEle(j, colindex))
 			{
 				continue;
 			}
-			GameObject gameObject = matrix[j][colindex];
-			if (!(null == gameObject))
+			GameObject jelly = matrix[j][colindex];
+			if (!(null == jelly))
 			{
-				int num4 = colindex;
-				int num5 = colindex;
-				int num6 = colindex - 1;
-				GameObject obj = gameObject;
-				while (num6 >= 0)
+				int startcol = colindex;
+				int endcol = colindex;
+				int leftcol = colindex - 1;
+				GameObject leftLast = jelly;
+				while (leftcol >= 0)
 				{
-					if (isUpEle(j, num6))
+					if (isUpEle(j, leftcol))
 					{
 						break;
 					}
-					GameObject gameObject2 = matrix[j][num6];
-					if (null == gameObject2)
+					GameObject leftJelly = matrix[j][leftcol];
+					if (null == leftJelly)
 					{
 						break;
 					}
-					if (!compareElim(obj, gameObject2))
+					if (!compareElim(leftLast, leftJelly))
 					{
 						break;
 					}
-					num4 = num6;
-					obj = gameObject2;
-					num6--;
+					startcol = leftcol;
+					leftLast = leftJelly;
+					leftcol--;
 				}
-				int num7 = colindex + 1;
-				GameObject obj2 = gameObject;
-				while (num7 < num_col)
+				int rightcol = colindex + 1;
+				GameObject rightLast = jelly;
+				while (rightcol < num_col)
 				{
-					if (isUpEle(j, num7))
+					if (isUpEle(j, rightcol))
 					{
 						break;
 					}
-					GameObject gameObject3 = matrix[j][num7];
-					if (null == gameObject3)
+					GameObject rightJelly = matrix[j][rightcol];
+					if (null == rightJelly)
 					{
 						break;
 					}
-					if (!compareElim(obj2, gameObject3))
+					if (!compareElim(rightLast, rightJelly))
 					{
 						break;
 					}
-					num5 = num7;
-					obj2 = gameObject3;
-					num7++;
+					endcol = rightcol;
+					rightLast = rightJelly;
+					rightcol++;
 				}
-				int num8 = num5 - num4 + 1;
-				if (num8 >= 3)
+				int rowcount = endcol - startcol + 1;
+				if (rowcount >= 3)
 				{
 					ElimItem elimItem = new ElimItem();
-					for (int k = num4; k <= num5; k++)
+					for (int k = startcol; k <= endcol; k++)
 					{
 						// Positions are (row, column), the same layout as matrix[row][col].
 						elimItem.poss.Add(new Vector3((float)j, (float)k));
 					}
-					if (num8 == 3)
+					if (rowcount == 3)
 					{
 						elimItem.type = eElimType.ET_THREE;
 					}
-					else if (num8 == 4)
+					else if (rowcount == 4)
 					{
 						elimItem.type = eElimType.ET_FOUR_HOR;
 					}
@@ -454,59 +454,59 @@ public partial class cube : MonoBehaviour
 					{
 						elimItem.type = eElimType.ET_FIVE;
 					}
-					list.Add(elimItem);
+					colElims.Add(elimItem);
 				}
 			}
 		}
-		int num9 = 1;
-		GameObject left = isUpEle(0, colindex) ? null : matrix[0][colindex];
+		int colcount = 1;
+		GameObject above = isUpEle(0, colindex) ? null : matrix[0][colindex];
 		for (int l = 1; l < num_row; l++)
 		{
 			if (isUpEle(l, colindex) || matrix[l][colindex] == null)
 			{
 				// An empty cell or one under an up element ends the run, as in calMatrixElim.
-				if (num9 >= 2)
+				if (colcount >= 2)
 				{
-					calColElim_addcolElim(l, colindex, num9, ref list);
+					calColElim_addcolElim(l, colindex, colcount, ref colElims);
 				}
-				num9 = 1;
-				left = null;
+				colcount = 1;
+				above = null;
 				continue;
 			}
-			GameObject gameObject4 = matrix[l][colindex];
-			if (!(gameObject4 == null))
+			GameObject jelly = matrix[l][colindex];
+			if (!(jelly == null))
 			{
-				if (compareElim(gameObject4, left))
+				if (compareElim(jelly, above))
 				{
-					num9++;
-					left = gameObject4;
+					colcount++;
+					above = jelly;
 					continue;
 				}
-				if (num9 >= 2)
+				if (colcount >= 2)
 				{
-					calColElim_addcolElim(l, colindex, num9, ref list);
+					calColElim_addcolElim(l, colindex, colcount, ref colElims);
 				}
-				num9 = 1;
-				left = gameObject4;
+				colcount = 1;
+				above = jelly;
 			}
 		}
-		if (num9 >= 2)
+		if (colcount >= 2)
 		{
-			calColElim_addcolElim(num_row, colindex, num9, ref list);
+			calColElim_addcolElim(num_row, colindex, colcount, ref colElims);
 		}
-		int num10 = 0;
-		while (num10 < list.Count)
+		int index = 0;
+		while (index < colElims.Count)
 		{
-			if (calElimPropAdd(1, rowindex, colindex, list[num10]))
+			if (calElimPropAdd(1, rowindex, colindex, colElims[index]))
 			{
-				list.RemoveAt(num10);
+				colElims.RemoveAt(index);
 			}
 			else
 			{
-				num10++;
+				index++;
 			}
 		}
-		elimlist.AddRange(list);
+		elimlist.AddRange(colElims);
 	}
 
 	/// <summary>
@@ -519,21 +519,21 @@ public partial class cube : MonoBehaviour
 		{
 			return;
 		}
-		bool flag = false;
-		List<int> list = new List<int>();
+		bool bFound = false;
+		List<int> crossIndexs = new List<int>();
 		for (int i = 0; i < colcount; i++)
 		{
-			Vector2 poss = new Vector2(rowi - i - 1, colindex);
-			elimContainPoss(colElims, poss, ref list);
-			if (list.Count > 0)
+			Vector2 pos = new Vector2(rowi - i - 1, colindex);
+			elimContainPoss(colElims, pos, ref crossIndexs);
+			if (crossIndexs.Count > 0)
 			{
-				flag = true;
+				bFound = true;
 				break;
 			}
 		}
-		if (flag)
+		if (bFound)
 		{
-			int index = getCrossType(ref colElims, list, colcount);
+			int index = getCrossType(ref colElims, crossIndexs, colcount);
 			for (int j = 0; j < colcount; j++)
 			{
 				Vector2 item = new Vector2(rowi - j - 1, colindex);
@@ -544,8 +544,8 @@ public partial class cube : MonoBehaviour
 		ElimItem elimItem = new ElimItem();
 		for (int k = 0; k < colcount; k++)
 		{
-			Vector2 item2 = new Vector2(rowi - k - 1, colindex);
-			elimItem.poss.Add(item2);
+			Vector2 item = new Vector2(rowi - k - 1, colindex);
+			elimItem.poss.Add(item);
 		}
 		if (colcount == 3)
 		{
@@ -568,114 +568,114 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	private void calMatrixElim(bool canCross = false)
 	{
-		int num = 1;
-		GameObject gameObject = null;
-		List<ElimItem> list = new List<ElimItem>();
+		int count = 1;
+		GameObject prev = null;
+		List<ElimItem> matrixElims = new List<ElimItem>();
 		for (int i = 0; i < num_row; i++)
 		{
-			num = 1;
-			gameObject = null;
+			count = 1;
+			prev = null;
 			for (int j = 0; j < num_col; j++)
 			{
-				GameObject gameObject2 = matrix[i][j];
+				GameObject jelly = matrix[i][j];
 				// Empty cells and cells under an up element break a run; the run ending there is
 				// flushed only if it reached three.
-				if (gameObject2 == null || isUpEle(i, j))
+				if (jelly == null || isUpEle(i, j))
 				{
-					if (num >= 3)
+					if (count >= 3)
 					{
-						calMatrixElim_addRowElim(i, j, num, ref list);
+						calMatrixElim_addRowElim(i, j, count, ref matrixElims);
 					}
-					num = 1;
-					gameObject = null;
+					count = 1;
+					prev = null;
 				}
-				else if (compareElim(gameObject2, gameObject))
+				else if (compareElim(jelly, prev))
 				{
-					num++;
-					gameObject = gameObject2;
+					count++;
+					prev = jelly;
 				}
 				else
 				{
-					if (num >= 2)
+					if (count >= 2)
 					{
-						calMatrixElim_addRowElim(i, j, num, ref list);
+						calMatrixElim_addRowElim(i, j, count, ref matrixElims);
 					}
-					num = 1;
-					gameObject = gameObject2;
+					count = 1;
+					prev = jelly;
 				}
 			}
-			if (num >= 2)
+			if (count >= 2)
 			{
-				calMatrixElim_addRowElim(i, num_col, num, ref list);
+				calMatrixElim_addRowElim(i, num_col, count, ref matrixElims);
 			}
 		}
 		for (int k = 0; k < num_col; k++)
 		{
-			num = 1;
-			gameObject = null;
+			count = 1;
+			prev = null;
 			for (int l = 0; l < num_row; l++)
 			{
-				GameObject gameObject3 = matrix[l][k];
-				if (gameObject3 == null || isUpEle(l, k))
+				GameObject jelly = matrix[l][k];
+				if (jelly == null || isUpEle(l, k))
 				{
-					if (num >= 3)
+					if (count >= 3)
 					{
-						calMatrixElim_addColElim(l, k, num, ref list);
+						calMatrixElim_addColElim(l, k, count, ref matrixElims);
 					}
-					num = 1;
-					gameObject = null;
+					count = 1;
+					prev = null;
 					continue;
 				}
-				if (compareElim(gameObject3, gameObject))
+				if (compareElim(jelly, prev))
 				{
-					num++;
-					gameObject = gameObject3;
+					count++;
+					prev = jelly;
 				}
 				else
 				{
-					if (num >= 2)
+					if (count >= 2)
 					{
-						calMatrixElim_addColElim(l, k, num, ref list);
+						calMatrixElim_addColElim(l, k, count, ref matrixElims);
 					}
 					// Unlike the row scan, the previous piece is set after the branch for every
 					// non-empty cell, so a mismatched piece still starts the next run.
-					num = 1;
+					count = 1;
 				}
-				gameObject = gameObject3;
+				prev = jelly;
 			}
-			if (num >= 2)
+			if (count >= 2)
 			{
-				calMatrixElim_addColElim(num_row, k, num, ref list);
+				calMatrixElim_addColElim(num_row, k, count, ref matrixElims);
 			}
 		}
-		int num2 = 0;
-		while (num2 < list.Count)
+		int index = 0;
+		while (index < matrixElims.Count)
 		{
 			// Mode 2 marks a whole-board scan; matches turned into new special pieces by
 			// calElimPropAdd are taken out of the plain match list.
-			if (calElimPropAdd(2, 0, 0, list[num2]))
+			if (calElimPropAdd(2, 0, 0, matrixElims[index]))
 			{
-				list.RemoveAt(num2);
+				matrixElims.RemoveAt(index);
 			}
 			else
 			{
-				num2++;
+				index++;
 			}
 		}
-		elimlist.AddRange(list);
+		elimlist.AddRange(matrixElims);
 		for (int m = 0; m < num_col; m++)
 		{
-			int num3 = 0;
+			int row = 0;
 			// Skips the passed or blocked cells at the top of each column to find its first
 			// playable cell; a falling element there becomes a raindrop clear.
-			for (; num3 < num_row && (isPassed(0, num3, m) || isBlock(0, num3, m)); num3++)
+			for (; row < num_row && (isPassed(0, row, m) || isBlock(0, row, m)); row++)
 			{
 			}
-			if (num3 < num_row && isFallingEle(num3, m))
+			if (row < num_row && isFallingEle(row, m))
 			{
 				ElimItem elimItem = new ElimItem();
 				elimItem.type = eElimType.ET_E_RAINDROP;
-				elimItem.poss.Add(new Vector2(num3, m));
+				elimItem.poss.Add(new Vector2(row, m));
 				elimlist.Add(elimItem);
 			}
 		}
@@ -717,23 +717,23 @@ public partial class cube : MonoBehaviour
 	{
 		if (count >= 3)
 		{
-			bool flag = false;
-			List<int> list = new List<int>();
+			bool bFound = false;
+			List<int> crossIndexs = new List<int>();
 			for (int i = 0; i < count; i++)
 			{
-				Vector2 poss = new Vector2(rowi - i - 1, coli);
-				elimContainPoss(matrixElims, poss, ref list);
-				if (list.Count > 0)
+				Vector2 pos = new Vector2(rowi - i - 1, coli);
+				elimContainPoss(matrixElims, pos, ref crossIndexs);
+				if (crossIndexs.Count > 0)
 				{
-					flag = true;
+					bFound = true;
 					break;
 				}
 			}
-			if (flag)
+			if (bFound)
 			{
 				// An L or T shape: the column cells join the existing match, whose type
 				// getCrossType decides.
-				int index = getCrossType(ref matrixElims, list, count);
+				int index = getCrossType(ref matrixElims, crossIndexs, count);
 				for (int j = 0; j < count; j++)
 				{
 					Vector2 item = new Vector2(rowi - j - 1, coli);
@@ -744,8 +744,8 @@ public partial class cube : MonoBehaviour
 			ElimItem elimItem = new ElimItem();
 			for (int k = 0; k < count; k++)
 			{
-				Vector2 item2 = new Vector2(rowi - k - 1, coli);
-				elimItem.poss.Add(item2);
+				Vector2 item = new Vector2(rowi - k - 1, coli);
+				elimItem.poss.Add(item);
 			}
 			if (count == 3)
 			{
@@ -769,30 +769,30 @@ public partial class cube : MonoBehaviour
 	/// </summary>
 	private bool calElimIntersect(List<Vector2> rowElim, List<Vector2> colElim)
 	{
-		int num = (int)rowElim[0].x;
-		int num2 = (int)colElim[0].y;
-		bool flag = false;
+		int row = (int)rowElim[0].x;
+		int col = (int)colElim[0].y;
+		bool bRowHasCol = false;
 		for (int i = 0; i < rowElim.Count; i++)
 		{
-			if ((int)rowElim[i].y == num2)
+			if ((int)rowElim[i].y == col)
 			{
-				flag = true;
+				bRowHasCol = true;
 				break;
 			}
 		}
-		bool flag2 = false;
-		if (flag)
+		bool bColHasRow = false;
+		if (bRowHasCol)
 		{
 			for (int j = 0; j < colElim.Count; j++)
 			{
-				if ((int)colElim[j].x == num)
+				if ((int)colElim[j].x == row)
 				{
-					flag2 = true;
+					bColHasRow = true;
 					break;
 				}
 			}
 		}
-		if (flag && flag2)
+		if (bRowHasCol && bColHasRow)
 		{
 			return true;
 		}
@@ -805,10 +805,10 @@ public partial class cube : MonoBehaviour
 		{
 			foreach (Vector2 pos in item.poss)
 			{
-				GameObject gameObject = matrix[(int)pos.x][(int)pos.y];
-				if (!(null == gameObject))
+				GameObject jelly = matrix[(int)pos.x][(int)pos.y];
+				if (!(null == jelly))
 				{
-					eElimPropType elimPropType = getElimPropType(gameObject.name);
+					eElimPropType elimPropType = getElimPropType(jelly.name);
 					// Zero is the plain, non-special piece type.
 					if (elimPropType != 0)
 					{
@@ -820,15 +820,15 @@ public partial class cube : MonoBehaviour
 		foreach (ElimPropAddItem elimpropAdd in elimpropAddlist)
 		{
 			List<Vector2> elimposs = elimpropAdd.elimposs;
-			foreach (Vector2 item2 in elimposs)
+			foreach (Vector2 pos in elimposs)
 			{
-				GameObject gameObject2 = matrix[(int)item2.x][(int)item2.y];
-				if (!(null == gameObject2))
+				GameObject jelly = matrix[(int)pos.x][(int)pos.y];
+				if (!(null == jelly))
 				{
-					eElimPropType elimPropType2 = getElimPropType(gameObject2.name);
-					if (elimPropType2 != 0)
+					eElimPropType elimPropType = getElimPropType(jelly.name);
+					if (elimPropType != 0)
 					{
-						addPropElim(new Vector3(item2.x, item2.y), elimPropType2);
+						addPropElim(new Vector3(pos.x, pos.y), elimPropType);
 					}
 				}
 			}
@@ -843,39 +843,39 @@ public partial class cube : MonoBehaviour
 		ElimPropItem elimPropItem = new ElimPropItem();
 		elimPropItem.propPos = pos;
 		elimPropItem.type = proptype;
-		List<Vector2> list = new List<Vector2>();
+		List<Vector2> poss = new List<Vector2>();
 		if (elimPropItem.type == eElimPropType.EP_LINE_HOR)
 		{
-			addBombElim_line_hor(pos, ref list);
+			addBombElim_line_hor(pos, ref poss);
 		}
 		else if (elimPropItem.type == eElimPropType.EP_LINE_VER)
 		{
-			addBombElim_line_ver(pos, ref list);
+			addBombElim_line_ver(pos, ref poss);
 		}
 		else if (elimPropItem.type == eElimPropType.EP_CROSS)
 		{
 			// Radius 100 never trims within range 10, so a cross bomb covers up to 10 cells along
 			// each of its four arms.
-			addBombElim(pos, ref list, 10, 100f, bCross: true);
+			addBombElim(pos, ref poss, 10, 100f, bCross: true);
 		}
 		else if (elimPropItem.type == eElimPropType.EP_CRACKER)
 		{
-			addBombElim(pos, ref list, 10, 2.2f);
+			addBombElim(pos, ref poss, 10, 2.2f);
 		}
-		elimPropItem.poss = list;
+		elimPropItem.poss = poss;
 		elimproplist.Add(elimPropItem);
 		// Any special piece caught in this bomb's area is set off in turn, so bombs chain
 		// recursively until no new cells are found.
-		for (int i = 0; i < list.Count; i++)
+		for (int i = 0; i < poss.Count; i++)
 		{
-			Vector2 vector = list[i];
-			GameObject gameObject = matrix[(int)vector.x][(int)vector.y];
-			if (!(null == gameObject))
+			Vector2 hitPos = poss[i];
+			GameObject jelly = matrix[(int)hitPos.x][(int)hitPos.y];
+			if (!(null == jelly))
 			{
-				eElimPropType elimPropType = getElimPropType(gameObject.name);
+				eElimPropType elimPropType = getElimPropType(jelly.name);
 				if (elimPropType != 0)
 				{
-					addPropElim(vector, elimPropType);
+					addPropElim(hitPos, elimPropType);
 				}
 			}
 		}
@@ -893,8 +893,8 @@ public partial class cube : MonoBehaviour
 			{
 				if ((i != 0 || j != 0) && (!bCross || i == 0 || j == 0))
 				{
-					float num = Mathf.Sqrt(i * i + j * j);
-					if (!(num > bombrad))
+					float distance = Mathf.Sqrt(i * i + j * j);
+					if (!(distance > bombrad))
 					{
 						int posxindex = (int)pos.x + i;
 						int posyindex = (int)pos.y + j;
@@ -954,27 +954,27 @@ public partial class cube : MonoBehaviour
 		{
 			return false;
 		}
-		GameObject gameObject = matrix[posxindex][posyindex];
-		if (gameObject == null)
+		GameObject jelly = matrix[posxindex][posyindex];
+		if (jelly == null)
 		{
 			return false;
 		}
-		if (elimEle_jellyDestroy.Contains(gameObject.name))
+		if (elimEle_jellyDestroy.Contains(jelly.name))
 		{
 			return false;
 		}
-		Vector2 vector = new Vector2(posxindex, posyindex);
+		Vector2 pos = new Vector2(posxindex, posyindex);
 		// Excluding cells already in a match or another bomb area is also what stops addPropElim
 		// from recursing forever when two bombs sit in each other's range.
-		if (elimContainPos(elimlist, vector) != -1)
+		if (elimContainPos(elimlist, pos) != -1)
 		{
 			return false;
 		}
-		if (elimPropContainPos(vector) != -1)
+		if (elimPropContainPos(pos) != -1)
 		{
 			return false;
 		}
-		poss.Add(vector);
+		poss.Add(pos);
 		return true;
 	}
 
@@ -988,8 +988,8 @@ public partial class cube : MonoBehaviour
 		{
 			for (int j = 0; j < elimlist[i].poss.Count; j++)
 			{
-				Vector2 vector = elimlist[i].poss[j];
-				if (isNormalJelly((int)vector.x, (int)vector.y))
+				Vector2 pos = elimlist[i].poss[j];
+				if (isNormalJelly((int)pos.x, (int)pos.y))
 				{
 					// Each plain piece in a match touches its four orthogonal neighbours only:
 					// range 1 with bcross gives offsets (±1,0) and (0,±1).
@@ -1001,8 +1001,8 @@ public partial class cube : MonoBehaviour
 		{
 			for (int l = 0; l < elimpropAddlist[k].elimposs.Count; l++)
 			{
-				Vector2 vector2 = elimpropAddlist[k].elimposs[l];
-				if (isNormalJelly((int)vector2.x, (int)vector2.y))
+				Vector2 pos = elimpropAddlist[k].elimposs[l];
+				if (isNormalJelly((int)pos.x, (int)pos.y))
 				{
 					addEleElim(eElimPropType.EP_NULL, elimpropAddlist[k].elimposs[l], 1, 10f, bcross: true);
 				}
@@ -1061,83 +1061,83 @@ public partial class cube : MonoBehaviour
 				{
 					continue;
 				}
-				float num = Mathf.Sqrt(i * i + j * j);
-				if (!(num > rad))
+				float distance = Mathf.Sqrt(i * i + j * j);
+				if (!(distance > rad))
 				{
-					int num2 = (int)pos.x + i;
-					int num3 = (int)pos.y + j;
-					if (num2 < 0 || num2 >= num_row)
+					int row = (int)pos.x + i;
+					int col = (int)pos.y + j;
+					if (row < 0 || row >= num_row)
 					{
 						continue;
 					}
-					if (num3 < 0 || num3 >= num_col)
+					if (col < 0 || col >= num_col)
 					{
 						continue;
 					}
-					GameObject gameObject = matrix[num2][num3];
-					if (!(null == gameObject) && elimEle_jellyDestroy.Contains(gameObject.name))
+					GameObject jelly = matrix[row][col];
+					if (!(null == jelly) && elimEle_jellyDestroy.Contains(jelly.name))
 					{
-						Vector3 vector = new Vector3(num2, num3, 0f);
+						Vector3 cellPos = new Vector3(row, col, 0f);
 						// A blocker cell is queued only once and only if no match, bomb area or
 						// earlier element entry already claims it, so the same cell is never
 						// counted twice in one pass.
-						bool flag = false;
+						bool bFound = false;
 						for (int k = 0; k < elimlist.Count; k++)
 						{
-							if (elimlist[k].poss.Contains(vector))
+							if (elimlist[k].poss.Contains(cellPos))
 							{
-								flag = true;
+								bFound = true;
 								break;
 							}
 						}
-						if (!flag)
+						if (!bFound)
 						{
 							for (int l = 0; l < elimproplist.Count; l++)
 							{
 								ElimPropItem elimPropItem = elimproplist[l];
-								if (elimPropItem.poss.Contains(vector))
+								if (elimPropItem.poss.Contains(cellPos))
 								{
-									flag = true;
+									bFound = true;
 									break;
 								}
 							}
-							if (!flag)
+							if (!bFound)
 							{
 								for (int m = 0; m < elimelelist.Count; m++)
 								{
-									Vector2 pos2 = elimelelist[m].pos;
+									Vector2 elePos = elimelelist[m].pos;
 									// The candidate is a Vector3 with z = 0, so it is cast to
 									// Vector2 to compare against stored element positions.
-									if (pos2 == (Vector2)vector)
+									if (elePos == (Vector2)cellPos)
 									{
-										flag = true;
+										bFound = true;
 										break;
 									}
 								}
-								if (!flag)
+								if (!bFound)
 								{
-									if (isSameColorEle(gameObject))
+									if (isSameColorEle(jelly))
 									{
-										GameObject gameObject2 = matrix[(int)pos.x][(int)pos.y];
-										int num4 = MagicElim.jellyName2Index[gameObject2.name];
-										ele_sameColor component = gameObject.GetComponent<ele_sameColor>();
+										GameObject srcJelly = matrix[(int)pos.x][(int)pos.y];
+										int jellyIndex = MagicElim.jellyName2Index[srcJelly.name];
+										ele_sameColor sameColor = jelly.GetComponent<ele_sameColor>();
 										// A positive index up to 20 is used directly as the
 										// same-colour action; zero and negatives leave actionIndex
 										// untouched.
-										if (num4 > 0 && num4 <= 20)
+										if (jellyIndex > 0 && jellyIndex <= 20)
 										{
-											component.actionIndex = num4;
+											sameColor.actionIndex = jellyIndex;
 										}
-										else if (num4 > 0)
+										else if (jellyIndex > 0)
 										{
 											// Indices above 20 fold back with modulo 20, so index
 											// 101 gives action index 101 % 20 = 1.
-											component.actionIndex = num4 % 20;
+											sameColor.actionIndex = jellyIndex % 20;
 										}
 									}
 									ElimEleItem elimEleItem = new ElimEleItem();
 									elimEleItem.propType = proptype;
-									elimEleItem.pos = new Vector2(num2, num3);
+									elimEleItem.pos = new Vector2(row, col);
 									elimelelist.Add(elimEleItem);
 								}
 							}
@@ -1163,9 +1163,9 @@ public partial class cube : MonoBehaviour
 					sRainbowPosItem item = new sRainbowPosItem();
 					item.type = (int)eElimPropType.EP_RAINBOW_4;
 					item.objpos = new Vector2(i, j);
-					ele_rainbow4 component = baseMatrix[i][j].GetComponent<ele_rainbow4>();
+					ele_rainbow4 rainbow4 = baseMatrix[i][j].GetComponent<ele_rainbow4>();
 					List<Vector2> poss = new List<Vector2>();
-					component.getmask(ref poss);
+					rainbow4.getmask(ref poss);
 					item.poss.AddRange(poss);
 					rainbowPosList.Add(item);
 				}
@@ -1175,25 +1175,25 @@ public partial class cube : MonoBehaviour
 		{
 			for (int l = 0; l < elimlist[k].poss.Count; l++)
 			{
-				Vector2 item2 = elimlist[k].poss[l];
-				calBaseElim_add(item2);
+				Vector2 pos = elimlist[k].poss[l];
+				calBaseElim_add(pos);
 			}
 		}
 		for (int m = 0; m < elimpropAddlist.Count; m++)
 		{
 			for (int n = 0; n < elimpropAddlist[m].elimposs.Count; n++)
 			{
-				Vector2 item3 = elimpropAddlist[m].elimposs[n];
-				calBaseElim_add(item3);
+				Vector2 pos = elimpropAddlist[m].elimposs[n];
+				calBaseElim_add(pos);
 			}
 		}
-		for (int num = 0; num < elimproplist.Count; num++)
+		for (int i = 0; i < elimproplist.Count; i++)
 		{
-			List<Vector2> poss2 = elimproplist[num].poss;
-			for (int num2 = 0; num2 < poss2.Count; num2++)
+			List<Vector2> poss = elimproplist[i].poss;
+			for (int j = 0; j < poss.Count; j++)
 			{
-				Vector2 item4 = poss2[num2];
-				calBaseElim_add(item4);
+				Vector2 pos = poss[j];
+				calBaseElim_add(pos);
 			}
 		}
 	}
