@@ -440,7 +440,7 @@ public partial class cube : MonoBehaviour
 					for (int k = startcol; k <= endcol; k++)
 					{
 						// Positions are (row, column), the same layout as matrix[row][col].
-						elimItem.poss.Add(new Vector3((float)j, (float)k));
+						elimItem.poss.Add(new Vector3(j, k));
 					}
 					if (rowcount == 3)
 					{
