@@ -809,8 +809,8 @@ public partial class cube : MonoBehaviour
 				if (!(null == jelly))
 				{
 					eElimPropType elimPropType = getElimPropType(jelly.name);
-					// Zero is the plain, non-special piece type.
-					if (elimPropType != 0)
+					// EP_NULL is the plain, non-special piece type.
+					if (elimPropType != eElimPropType.EP_NULL)
 					{
 						addPropElim(new Vector3(pos.x, pos.y), elimPropType);
 					}
@@ -826,7 +826,7 @@ public partial class cube : MonoBehaviour
 				if (!(null == jelly))
 				{
 					eElimPropType elimPropType = getElimPropType(jelly.name);
-					if (elimPropType != 0)
+					if (elimPropType != eElimPropType.EP_NULL)
 					{
 						addPropElim(new Vector3(pos.x, pos.y), elimPropType);
 					}
@@ -873,7 +873,7 @@ public partial class cube : MonoBehaviour
 			if (!(null == jelly))
 			{
 				eElimPropType elimPropType = getElimPropType(jelly.name);
-				if (elimPropType != 0)
+				if (elimPropType != eElimPropType.EP_NULL)
 				{
 					addPropElim(hitPos, elimPropType);
 				}
