@@ -819,8 +819,7 @@ public partial class cube : MonoBehaviour
 		}
 		foreach (ElimPropAddItem elimpropAdd in elimpropAddlist)
 		{
-			List<Vector2> elimposs = elimpropAdd.elimposs;
-			foreach (Vector2 pos in elimposs)
+			foreach (Vector2 pos in elimpropAdd.elimposs)
 			{
 				GameObject jelly = matrix[(int)pos.x][(int)pos.y];
 				if (!(null == jelly))
