@@ -30,21 +30,21 @@ public partial class cube : MonoBehaviour
         {
             for (int i = 0; i < rainbowPosList.Count; i++)
             {
-                var rstc = rainbowPosList[i];
+                var rainbowPos = rainbowPosList[i];
                 Vector2 indexPos;
                 // The column offset is measured from the multi-cell blocker's anchor to the hit
                 // cell (anchor minus pos), while the row offset is pos minus anchor. The signs
                 // must match how the entries in poss and rainbow4_maskposs are stored, or no hit
                 // will ever match.
-                indexPos.x = rstc.objpos.x - pos.x;
-                indexPos.y = pos.y - rstc.objpos.y;
+                indexPos.x = rainbowPos.objpos.x - pos.x;
+                indexPos.y = pos.y - rainbowPos.objpos.y;
 
                 // An empty poss list means the blocker is hit as a whole. Only an EP_RAINBOW_4
                 // blocker has such a mask; any other type with no poss is ignored here.
-                if (rstc.poss.Count == 0)
+                if (rainbowPos.poss.Count == 0)
                 {
                     bool bActive = false;
-                    if (rstc.type == (int)eElimPropType.EP_RAINBOW_4)
+                    if (rainbowPos.type == (int)eElimPropType.EP_RAINBOW_4)
                     {
                         for (int j = 0; j < rainbow4_maskposs.Count; j++)
                         {
@@ -52,8 +52,8 @@ public partial class cube : MonoBehaviour
                             // item is a struct copy, so changing it here leaves the shared mask
                             // list untouched. The mask is mirrored on the same axes as indexPos
                             // above.
-                            item.x = rstc.objpos.x - item.x;
-                            item.y = rstc.objpos.y + item.y;
+                            item.x = rainbowPos.objpos.x - item.x;
+                            item.y = rainbowPos.objpos.y + item.y;
                             if (item == pos)
                             {
                                 bActive = true;
@@ -63,12 +63,12 @@ public partial class cube : MonoBehaviour
                     }
                     if (bActive)
                     {
-                        calBaseElim_addmulti(rstc.objpos, pos, indexPos, rstc.type, true);
+                        calBaseElim_addmulti(rainbowPos.objpos, pos, indexPos, rainbowPos.type, true);
                     }
                 }
-                else if (rstc.poss.Contains(indexPos))
+                else if (rainbowPos.poss.Contains(indexPos))
                 {
-                    calBaseElim_addmulti(rstc.objpos, pos, indexPos, rstc.type);
+                    calBaseElim_addmulti(rainbowPos.objpos, pos, indexPos, rainbowPos.type);
                     // With a partial mask, a cell is credited to only the first blocker whose poss
                     // contains its offset. The whole-blocker branch does not stop the loop, so
                     // several blockers can each be activated by one cell.
@@ -91,10 +91,10 @@ public partial class cube : MonoBehaviour
                     return;
                 }
             }
-            sElimBaseMultiItem eliminbm = new sElimBaseMultiItem();
-            eliminbm.pos = multiPos;
-            eliminbm.type = type;
-            elimbaselist_multi.Add(eliminbm);
+            sElimBaseMultiItem multiItem = new sElimBaseMultiItem();
+            multiItem.pos = multiPos;
+            multiItem.type = type;
+            elimbaselist_multi.Add(multiItem);
         }
         else
         {
@@ -113,11 +113,11 @@ public partial class cube : MonoBehaviour
                 }
             }
 
-            sElimBaseMultiItem eliminbm = new sElimBaseMultiItem();
-            eliminbm.pos = multiPos;
-            eliminbm.type = type;
-            eliminbm.indexs.Add(index);
-            elimbaselist_multi.Add(eliminbm);
+            sElimBaseMultiItem multiItem = new sElimBaseMultiItem();
+            multiItem.pos = multiPos;
+            multiItem.type = type;
+            multiItem.indexs.Add(index);
+            elimbaselist_multi.Add(multiItem);
         }
     }
 
@@ -467,10 +467,10 @@ public partial class cube : MonoBehaviour
             {
                 for (int i = 0; i < elimItem.poss.Count; i++)
                 {
-                    Vector2 tp = elimItem.poss[i];
-                    if (null != matrix[(int)tp.x][(int)tp.y])
+                    Vector2 pos = elimItem.poss[i];
+                    if (null != matrix[(int)pos.x][(int)pos.y])
                     {
-                        addItem.pos = tp;
+                        addItem.pos = pos;
                         bContain = true;
                         break;
                     }
@@ -911,8 +911,8 @@ public partial class cube : MonoBehaviour
 
         // A new match caused by the follow-ups starts another refill cycle. Only when nothing
         // matches does the turn end and the game-over check run.
-        bool bEliminte = eliminate(2, (int)moveCubePos.x, (int)moveCubePos.y);
-        if (bEliminte)
+        bool bEliminated = eliminate(2, (int)moveCubePos.x, (int)moveCubePos.y);
+        if (bEliminated)
         {
             bPostProcessed = false;
             fillMatrix_Ori_delay();
@@ -1033,15 +1033,15 @@ public partial class cube : MonoBehaviour
                 }
                 if (isLightningEle(matrix[i][j]))
                 {
-                    var data = MagicElim.jellyName2Index[matrix[i][j].name];
+                    var jellyIndex = MagicElim.jellyName2Index[matrix[i][j].name];
                     // Only index mod 20 is kept, so lightning targets are matched by this reduced
                     // value.
-                    data %= 20;
+                    jellyIndex %= 20;
 
-                    var sc = new sLightningEleItem();
-                    sc.pos = new Vector2((float)i, (float)j);
-                    sc.index = (int)data;
-                    lightningElelist.Add(sc);
+                    var item = new sLightningEleItem();
+                    item.pos = new Vector2((float)i, (float)j);
+                    item.index = (int)jellyIndex;
+                    lightningElelist.Add(item);
                 }
                 else if (isLightningStopEle(matrix[i][j]))
                 {
@@ -1055,8 +1055,8 @@ public partial class cube : MonoBehaviour
                     }
                     else
                     {
-                        var data = MagicElim.jellyName2Index[matrix[i][j].name];
-                        this.transformObj_manual(i, j, 400 + data % 20, true);
+                        var jellyIndex = MagicElim.jellyName2Index[matrix[i][j].name];
+                        this.transformObj_manual(i, j, 400 + jellyIndex % 20, true);
                     }
                 }
             }
@@ -1100,8 +1100,8 @@ public partial class cube : MonoBehaviour
                 {
                     continue;
                 }
-                var data = MagicElim.jellyName2Index[matrix[i][j].name];
-                if (data == index)
+                var jellyIndex = MagicElim.jellyName2Index[matrix[i][j].name];
+                if (jellyIndex == index)
                 {
                     poss.Add(new Vector2(i, j));                    
                 }
