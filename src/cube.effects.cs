@@ -188,11 +188,11 @@ public partial class cube : MonoBehaviour
                 {
                     continue;
                 }
-                if ((int)linetype == 0 && (m != 0))
+                if (linetype == 0 && (m != 0))
                 {
                     continue;
                 }
-                if ((int)linetype == 1 && (n != 0))
+                if (linetype == 1 && (n != 0))
                 {
                     continue;
                 }
@@ -423,7 +423,7 @@ public partial class cube : MonoBehaviour
                 {
                     continue;
                 }
-                if (elimItem.poss[i].x == (int)row)
+                if (elimItem.poss[i].x == row)
                 {
                     addItem.pos = elimItem.poss[i];
                     bContain = true;
@@ -440,7 +440,7 @@ public partial class cube : MonoBehaviour
                 {
                     continue;
                 }
-                if (elimItem.poss[i].y == (int)col)
+                if (elimItem.poss[i].y == col)
                 {
                     addItem.pos = elimItem.poss[i];
                     bContain = true;
@@ -451,7 +451,7 @@ public partial class cube : MonoBehaviour
         }
         else if (type == (int)eElimPropDirection.EPD_MID)
         {
-            addItem.pos = elimItem.poss[(int)elimItem.poss.Count / 2];
+            addItem.pos = elimItem.poss[elimItem.poss.Count / 2];
             bContain = true;
         }
 
@@ -461,7 +461,7 @@ public partial class cube : MonoBehaviour
         // added.
         if (!bContain)
         {
-            addItem.pos = elimItem.poss[(int)elimItem.poss.Count / 2];
+            addItem.pos = elimItem.poss[elimItem.poss.Count / 2];
             bContain = null != matrix[(int)addItem.pos.x][(int)addItem.pos.y];
             if (null == matrix[(int)addItem.pos.x][(int)addItem.pos.y])
             {
@@ -608,7 +608,7 @@ public partial class cube : MonoBehaviour
                 {
                     continue;
                 }
-                elimlist[0].poss.Add(new Vector2((float)i, (float)j));
+                elimlist[0].poss.Add(new Vector2(i, j));
             }
         }
 
@@ -1008,7 +1008,7 @@ public partial class cube : MonoBehaviour
                 }
                 // Every occupied cell must hold a name found in jellyName2Index, or this lookup
                 // throws.
-                int jindex = (int)MagicElim.jellyName2Index[matrix[i][j].name];
+                int jindex = MagicElim.jellyName2Index[matrix[i][j].name];
                 if (jindex == index)
                 {
                     sSameColorJellyItem item = new sSameColorJellyItem();
@@ -1039,8 +1039,8 @@ public partial class cube : MonoBehaviour
                     jellyIndex %= 20;
 
                     var item = new sLightningEleItem();
-                    item.pos = new Vector2((float)i, (float)j);
-                    item.index = (int)jellyIndex;
+                    item.pos = new Vector2(i, j);
+                    item.index = jellyIndex;
                     lightningElelist.Add(item);
                 }
                 else if (isLightningStopEle(matrix[i][j]))
@@ -1071,7 +1071,7 @@ public partial class cube : MonoBehaviour
         for (int i = 0; i < lightningElelist.Count; )
         {
             var item = lightningElelist[i];
-            var result = this.postElim_lightning_changePos((int)item.pos.x, (int)item.pos.y, (int)item.index);
+            var result = this.postElim_lightning_changePos((int)item.pos.x, (int)item.pos.y, item.index);
 
             if(!result)
             {
