@@ -859,7 +859,7 @@ public partial class cube : MonoBehaviour
         int total_up = 0;
         for (int i = 0; i < elimuplist.Count; i++)
         {
-            total_up += 100;
+            total_up += score_up;
         }
 
         total = total_basic
