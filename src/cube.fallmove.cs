@@ -125,7 +125,7 @@ public partial class cube : MonoBehaviour {
     /// </summary>
     void insertfallpath(sFallingpath pathitem, Vector2 insertPos)
     {
-        bool bComnbile = false;
+        bool bCombined = false;
 
         for (int i = 0; i < fallpathlist.Count; ++i)
         {
@@ -139,13 +139,13 @@ public partial class cube : MonoBehaviour {
                 fallpathlist[i].path.Add(insertPos);
                 fallpathlist[i].path.AddRange(pathitem.path);
 
-                bComnbile = true;
+                bCombined = true;
 
                 break;
             }
         }
 
-        if(!bComnbile)
+        if(!bCombined)
         {
             fallpathlist.Add(pathitem);
         }
@@ -554,7 +554,7 @@ public partial class cube : MonoBehaviour {
     /// 填補固定格子模式 依深度優先遍歷
     /// </summary>
     /// <returns></returns>
-    bool fillMatrix_fallfill_DepthItem(int row, int col, int orirow, int oricol, ref sFallingpath pathitem, ref int bFallPosIndex)
+    bool fillMatrix_fallfill_DepthItem(int row, int col, int orirow, int oricol, ref sFallingpath pathitem, ref int fallPosIndex)
     {
         // Outside the grid ends a branch. The start cell itself is exempt from the block and
         // source checks, because it is the empty target.
@@ -581,7 +581,7 @@ public partial class cube : MonoBehaviour {
 
                 pathitem.path.Insert(0, new Vector2(row, col));
 
-                bFallPosIndex = -1;
+                fallPosIndex = -1;
 
                 return true;
 
@@ -595,7 +595,7 @@ public partial class cube : MonoBehaviour {
 
             pathitem.path.Insert(0, newPosVec);
 
-            bFallPosIndex = levelsc.fallPosition.IndexOf(newPosVec);
+            fallPosIndex = levelsc.fallPosition.IndexOf(newPosVec);
 
             return true;
         }
@@ -605,46 +605,46 @@ public partial class cube : MonoBehaviour {
 
         // Straight ahead is tried first and taken outright. The diagonals are only searched when
         // it fails.
-        if (fillMatrix_fallfill_DepthItem(row + 1, col, orirow, oricol, ref pathitem, ref bFallPosIndex))
+        if (fillMatrix_fallfill_DepthItem(row + 1, col, orirow, oricol, ref pathitem, ref fallPosIndex))
             return true;
 
 
         // The right diagonal works on a copy taken before the left one runs, so both diagonal
         // routes survive for comparison.
-        sFallingpath pathitem2 = new sFallingpath();
-        pathitem2.oriPos = pathitem.oriPos;
-        pathitem2.path.AddRange(pathitem.path);
+        sFallingpath pathitemRight = new sFallingpath();
+        pathitemRight.oriPos = pathitem.oriPos;
+        pathitemRight.path.AddRange(pathitem.path);
 
-        bool bDown = fillMatrix_fallfill_DepthItem(row + 1, col - 1, orirow, oricol, ref pathitem, ref bFallPosIndex);
-
-
-        int bFallPosIndex2 = -1;
-
-        bool bDown2 = fillMatrix_fallfill_DepthItem(row + 1, col + 1, orirow, oricol, ref pathitem2, ref bFallPosIndex2);
+        bool bDownLeft = fillMatrix_fallfill_DepthItem(row + 1, col - 1, orirow, oricol, ref pathitem, ref fallPosIndex);
 
 
+        int fallPosIndexRight = -1;
 
-        if (bDown && bDown2)
+        bool bDownRight = fillMatrix_fallfill_DepthItem(row + 1, col + 1, orirow, oricol, ref pathitemRight, ref fallPosIndexRight);
+
+
+
+        if (bDownLeft && bDownRight)
         {
             // The shorter route wins. On a tie the right diagonal is chosen.
-            if (pathitem.path.Count < pathitem2.path.Count)
+            if (pathitem.path.Count < pathitemRight.path.Count)
                 return true;
             else
             {
-                pathitem = pathitem2;
-                bFallPosIndex = bFallPosIndex2;
+                pathitem = pathitemRight;
+                fallPosIndex = fallPosIndexRight;
 
                 return true;
             }
         }
-        else if (bDown)
+        else if (bDownLeft)
         {
             return true;
         }
-        else if (bDown2)
+        else if (bDownRight)
         {
-            pathitem = pathitem2;
-            bFallPosIndex = bFallPosIndex2;
+            pathitem = pathitemRight;
+            fallPosIndex = fallPosIndexRight;
 
             return true;
         }
@@ -791,10 +791,10 @@ public partial class cube : MonoBehaviour {
 
 
         // The last moved tile measures how far the run has drifted from its grid slot.
-        float eledelta = matrix[rowindex][reffindItem].transform.localPosition.x;
-        float realdflt = matrixPoss[rowindex][reffindItem].x;
+        float curpos = matrix[rowindex][reffindItem].transform.localPosition.x;
+        float gridpos = matrixPoss[rowindex][reffindItem].x;
 
-        float offsetDelta = eledelta - realdflt;
+        float offsetDelta = curpos - gridpos;
 
         
         bool domove = true; 
@@ -850,7 +850,7 @@ public partial class cube : MonoBehaviour {
         moveblocks = moveblocks + moveNum;
 
 
-        ArrayList ares = new ArrayList();
+        ArrayList wraptiles = new ArrayList();
 
 
         List<Vector3> elepos = new List<Vector3>();
@@ -888,7 +888,7 @@ public partial class cube : MonoBehaviour {
                 if (isPassedEle(rowindex, findi))
                     continue;
 
-                ares.Insert(0, matrix[rowindex][findi]);
+                wraptiles.Insert(0, matrix[rowindex][findi]);
                 findMoveNum++;
 
 
@@ -962,7 +962,7 @@ public partial class cube : MonoBehaviour {
                     continue;
                 }
 
-                matrix[rowindex][findi] = (GameObject)ares[findMoveNum];
+                matrix[rowindex][findi] = (GameObject)wraptiles[findMoveNum];
                 findMoveNum++;
                 findi++;
             }
@@ -987,7 +987,7 @@ public partial class cube : MonoBehaviour {
 
 
 
-                ares.Insert(0, matrix[rowindex][findi]);
+                wraptiles.Insert(0, matrix[rowindex][findi]);
                 findMoveNum++;
 
 
@@ -1033,7 +1033,7 @@ public partial class cube : MonoBehaviour {
 
             }
 
-            findMoveNum = ares.Count - 1;
+            findMoveNum = wraptiles.Count - 1;
 
             findi = endi;
 
@@ -1049,7 +1049,7 @@ public partial class cube : MonoBehaviour {
                     continue;
                 }
 
-                matrix[rowindex][findi] = (GameObject)ares[findMoveNum];
+                matrix[rowindex][findi] = (GameObject)wraptiles[findMoveNum];
                 findMoveNum--;
                 findi--;
 
@@ -1150,10 +1150,10 @@ public partial class cube : MonoBehaviour {
         if (reffindItem == -1)
             return false;
 
-        float eledelta = matrix[reffindItem][colindex].transform.localPosition.y;
-        float realdflt = matrixPoss[reffindItem][colindex].y;
+        float curpos = matrix[reffindItem][colindex].transform.localPosition.y;
+        float gridpos = matrixPoss[reffindItem][colindex].y;
 
-        float offsetDelta = eledelta - realdflt;
+        float offsetDelta = curpos - gridpos;
 
         
         bool domove = true; 
@@ -1201,7 +1201,7 @@ public partial class cube : MonoBehaviour {
         moveblocks = moveblocks + moveNum;
 
 
-        ArrayList ares = new ArrayList();
+        ArrayList wraptiles = new ArrayList();
 
 
         List<Vector3> elepos = new List<Vector3>();
@@ -1230,7 +1230,7 @@ public partial class cube : MonoBehaviour {
                 if (isPassed(1, findi, colindex) || isPassedEle(findi, colindex))
                     continue;
 
-                ares.Insert(0, matrix[findi][colindex]);
+                wraptiles.Insert(0, matrix[findi][colindex]);
                 findMoveNum++;
 
 
@@ -1289,7 +1289,7 @@ public partial class cube : MonoBehaviour {
                 if (isPassed(1, findi, colindex) || isPassedEle(findi, colindex))
                     continue;
 
-                matrix[findi][colindex] = (GameObject)ares[findMoveNum];
+                matrix[findi][colindex] = (GameObject)wraptiles[findMoveNum];
                 findMoveNum++;
 
 
@@ -1314,7 +1314,7 @@ public partial class cube : MonoBehaviour {
                     continue;
 
 
-                ares.Add(matrix[findi][colindex]);
+                wraptiles.Add(matrix[findi][colindex]);
                 findMoveNum++;
 
 
@@ -1371,7 +1371,7 @@ public partial class cube : MonoBehaviour {
                 if (isPassed(1, findi, colindex) || isPassedEle(findi, colindex))
                     continue;
 
-                matrix[findi][colindex] = (GameObject)ares[findMoveNum];
+                matrix[findi][colindex] = (GameObject)wraptiles[findMoveNum];
                 findMoveNum--;
 
 
