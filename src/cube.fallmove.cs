@@ -1554,11 +1554,11 @@ public partial class cube : MonoBehaviour {
         {
             if (movetype == 0)
             {
-                move((int)movetype, (int)moveCubePos.x, (int)moveCubePos.y, worldmousepos.x - prePos.x);
+                move(movetype, (int)moveCubePos.x, (int)moveCubePos.y, worldmousepos.x - prePos.x);
             }
             else if (movetype == 1)
             {
-                move((int)movetype, (int)moveCubePos.x, (int)moveCubePos.y, worldmousepos.y - prePos.y);
+                move(movetype, (int)moveCubePos.x, (int)moveCubePos.y, worldmousepos.y - prePos.y);
             }
 
 
