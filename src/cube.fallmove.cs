@@ -45,7 +45,6 @@ public partial class cube : MonoBehaviour {
         tmpitem.path.Insert(0, new Vector2(findrow, findcol));
 
 
-        List<Vector2> newlist = new List<Vector2>();
 
         while(findrow <= endrow + 1)
         {
@@ -80,7 +79,6 @@ public partial class cube : MonoBehaviour {
                 Vector2 pathadd = new Vector2(findrow, findcol);
 
                 tmpitem.path.Insert(0, pathadd);
-                newlist.Add(pathadd);
 
                 findrow++;
 
