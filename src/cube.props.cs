@@ -253,19 +253,19 @@ public partial class cube : MonoBehaviour
             }
 
             var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var iresxy = getcubepositon(worldPos);
-            if(iresxy.x==-1 || iresxy.y == -1)
+            var touchPos = getcubepositon(worldPos);
+            if(touchPos.x==-1 || touchPos.y == -1)
             {
                 touchSingleOver();
                 return;
             }
-            if (isBlock(0, (int)iresxy.x, (int)iresxy.y))
+            if (isBlock(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchSingleOver();
                 return;
             }
             // This checks isPassed with 0, while the swap checks it with 1.
-            if (isPassed(0, (int)iresxy.x, (int)iresxy.y))
+            if (isPassed(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchSingleOver();
                 return;
@@ -281,11 +281,11 @@ public partial class cube : MonoBehaviour
                 //判断有无重复
                 for (int i = 0; i < touchSinglePoss.Count; i++)
                 {
-                    var temppos = touchSinglePoss[i];
+                    var pickedPos = touchSinglePoss[i];
                     // A repeat tap deselects the cell. The count drops by 2 because it was already
                     // incremented for this tap. propIterlist and touchSinglePoss stay
                     // index-aligned.
-                    if (temppos.x == iresxy.x && temppos.y == iresxy.y)
+                    if (pickedPos.x == touchPos.x && pickedPos.y == touchPos.y)
                     {
                         //---clear effect
                         Destroy(propIterlist[i]);
@@ -298,8 +298,8 @@ public partial class cube : MonoBehaviour
                 }
                 
             }
-            touchSinglePoss.Add(iresxy);
-            addpropIter(iresxy);
+            touchSinglePoss.Add(touchPos);
+            addpropIter(touchPos);
             // At three distinct cells, those cells are eliminated and the mode ends.
             if (singleTouchCount >=3)
             {
@@ -339,23 +339,23 @@ public partial class cube : MonoBehaviour
                 return;
             }
             var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var iresxy = getcubepositon(worldPos);
-            if (iresxy.x == -1 || iresxy.y == -1)
+            var touchPos = getcubepositon(worldPos);
+            if (touchPos.x == -1 || touchPos.y == -1)
             {
                 touchCrossOver();
                 return;
             }
-            if (isBlock(0, (int)iresxy.x, (int)iresxy.y))
+            if (isBlock(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchCrossOver();
                 return;
             }
-            if (isPassed(0, (int)iresxy.x, (int)iresxy.y))
+            if (isPassed(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchCrossOver();
                 return;
             }
-            elimCross(iresxy);
+            elimCross(touchPos);
             touchCrossOver();
             levelsc.event_prop_cross();
         }
@@ -380,25 +380,25 @@ public partial class cube : MonoBehaviour
                 return;
             }
             var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var iresxy = getcubepositon(worldPos);
-            if (iresxy.x == -1 || iresxy.y == -1)
+            var touchPos = getcubepositon(worldPos);
+            if (touchPos.x == -1 || touchPos.y == -1)
             {
                 touchColorOver();
                 return;
             }
             // A null cell or a piece outside every sameColorGroups list ends the mode with no
             // effect.
-            if (matrix[(int)iresxy.x][(int)iresxy.y] == null)
+            if (matrix[(int)touchPos.x][(int)touchPos.y] == null)
             {
                 touchColorOver();
                 return;
             }
-            if (isInSameColor(matrix[(int)iresxy.x][(int)iresxy.y].name) == false)
+            if (isInSameColor(matrix[(int)touchPos.x][(int)touchPos.y].name) == false)
             {
                 touchColorOver();
                 return;
             }
-            elimColor(iresxy);
+            elimColor(touchPos);
             levelsc.event_prop_color();
             touchColorOver();
         }
@@ -423,23 +423,23 @@ public partial class cube : MonoBehaviour
                 return;
             }
             var worldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            var iresxy = getcubepositon(worldPos);
-            if (iresxy.x == -1 || iresxy.y == -1)
+            var touchPos = getcubepositon(worldPos);
+            if (touchPos.x == -1 || touchPos.y == -1)
             {
                 touchBombOver();
                 return;
             }
-            if (isBlock(0, (int)iresxy.x, (int)iresxy.y))
+            if (isBlock(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchBombOver();
                 return;
             }
-            if (isPassed(0, (int)iresxy.x, (int)iresxy.y))
+            if (isPassed(0, (int)touchPos.x, (int)touchPos.y))
             {
                 touchBombOver();
                 return;
             }
-            elimBomb(iresxy);
+            elimBomb(touchPos);
             levelsc.event_prop_bomb();
             touchBombOver();
         }
@@ -567,8 +567,8 @@ public partial class cube : MonoBehaviour
     {
         for (int i = 0; i < sameColorGroups.Count; i++)
         {
-            List<string> oneIter = sameColorGroups[i];
-            if (oneIter.Contains(name))
+            List<string> group = sameColorGroups[i];
+            if (group.Contains(name))
                 return true;
         }
         return false;
@@ -581,9 +581,9 @@ public partial class cube : MonoBehaviour
     {
         for (int i = 0; i < sameColorGroups.Count; i++)
         {
-            List<string> oneIter = sameColorGroups[i];
-            bool bexistA = oneIter.Contains(nameA);
-            bool bexistB = oneIter.Contains(nameB);
+            List<string> group = sameColorGroups[i];
+            bool bexistA = group.Contains(nameA);
+            bool bexistB = group.Contains(nameB);
             if (bexistA && bexistB)
             {
                 return true;
@@ -669,9 +669,9 @@ public partial class cube : MonoBehaviour
         var temp = matrix[posxindex][posyindex];
         if (temp == null)
             return false;
-        Vector2 tempPos = new Vector2(posxindex, posyindex);
-        if (poss.Contains(tempPos) == false)
-            poss.Add(tempPos);
+        Vector2 cellPos = new Vector2(posxindex, posyindex);
+        if (poss.Contains(cellPos) == false)
+            poss.Add(cellPos);
         return true;
     }
 
@@ -730,47 +730,47 @@ public partial class cube : MonoBehaviour
     /// </summary>
     public void transformObj_can(bool bAnim = true)
     {
-        List<Vector2> bcanposs = new List<Vector2>();
+        List<Vector2> normalposs = new List<Vector2>();
         for (int i = 0; i < num_row; i++)
         {
             for (int j = 0; j < num_col; j++)
             {
                 if (isNormalJelly(matrix[i][j]) == false)
                     continue;
-                bcanposs.Add(new Vector2(i, j));
+                normalposs.Add(new Vector2(i, j));
             }
         }
         for (int i = 0; i < canjellylist.Count; i++)
         {
-            if (bcanposs.Count == 0)
+            if (normalposs.Count == 0)
                 break;
-            var rd = Random.Range(0, bcanposs.Count);
-            var tempposxy = bcanposs[rd];
-            bcanposs.RemoveAt(rd);
-            canjellylist[i].pos = tempposxy;
+            var rd = Random.Range(0, normalposs.Count);
+            var cellpos = normalposs[rd];
+            normalposs.RemoveAt(rd);
+            canjellylist[i].pos = cellpos;
             canjellylist[i].obj.transform.localScale = cubeScale;
-            var temp = matrix[(int)tempposxy.x][(int)tempposxy.y];
-            matrix[(int)tempposxy.x][(int)tempposxy.y] = canjellylist[i].obj;
+            var temp = matrix[(int)cellpos.x][(int)cellpos.y];
+            matrix[(int)cellpos.x][(int)cellpos.y] = canjellylist[i].obj;
             canjellylist[i].obj = temp;
         }
         anim_can();
     }
     public void transformObj_randomPos(int index, bool bAnim = true)
     {
-        List<Vector2> bcanposs = new List<Vector2>();
+        List<Vector2> normalposs = new List<Vector2>();
         for (int i = 0; i < num_row; i++)
         {
             for (int j = 0; j < num_col; j++)
             {
                 if (isNormalJelly(matrix[i][j]) == false)
                     continue;
-                bcanposs.Add(new Vector2(i, j));
+                normalposs.Add(new Vector2(i, j));
             }
         }
-        // bcanposs must not be empty, or the indexing below throws.
-        var tempindex = Random.Range(0, bcanposs.Count);
-        var tempposxy = bcanposs[tempindex];
-        transformObj_manual((int)tempposxy.x, (int)tempposxy.y, index);
+        // normalposs must not be empty, or the indexing below throws.
+        var rd = Random.Range(0, normalposs.Count);
+        var cellpos = normalposs[rd];
+        transformObj_manual((int)cellpos.x, (int)cellpos.y, index);
     }
     /// <summary>
     /// bAnim is not used here. The new piece is made at the same cell by makejelly_fix.
