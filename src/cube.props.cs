@@ -666,8 +666,7 @@ public partial class cube : MonoBehaviour
             return false;
         if (isPassed(0, posxindex, posyindex))
             return false;
-        var temp = matrix[posxindex][posyindex];
-        if (temp == null)
+        if (matrix[posxindex][posyindex] == null)
             return false;
         Vector2 cellPos = new Vector2(posxindex, posyindex);
         if (poss.Contains(cellPos) == false)
