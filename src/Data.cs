@@ -89,15 +89,14 @@ public class Data : MonoBehaviour
     /// </summary>
     public static void readLevel(string lvDir, bool bkey = false)
     {
-        string str = lvDir;
         string path = string.Empty;
         if (bkey)
         {
-            path = Application.streamingAssetsPath + "/encryptlevel/" + str + "enc";
+            path = Application.streamingAssetsPath + "/encryptlevel/" + lvDir + "enc";
         }
         else
         {
-            path = Application.streamingAssetsPath + "/json/" + str;
+            path = Application.streamingAssetsPath + "/json/" + lvDir;
         }
 
         string text = string.Empty;
@@ -396,7 +395,7 @@ public class Data : MonoBehaviour
     /// </summary>
     public static bool setPower(int count)
     {
-        if (((int)preference.power) + count > 30)
+        if (preference.power + count > 30)
         {
             preference.power = 30;
         }
@@ -406,7 +405,7 @@ public class Data : MonoBehaviour
         }
         else
         {
-            preference.power = (int)(preference.power + count);
+            preference.power = preference.power + count;
         }
 
         preference.powerTick = System.DateTime.Now.Ticks;
