@@ -137,10 +137,10 @@ public class Data : MonoBehaviour
     {
         string path = Application.streamingAssetsPath + "/encryptlevel/" + dir;
         string json = JsonUtility.ToJson(leveldata);
-        string strsecurt = encrypt(json);
+        string encodejson = encrypt(json);
 
         System.IO.StreamWriter writer = new System.IO.StreamWriter(path);
-        writer.WriteLine(strsecurt);
+        writer.WriteLine(encodejson);
         writer.Close();
     }
 
@@ -348,9 +348,9 @@ public class Data : MonoBehaviour
         System.Security.Cryptography.DESCryptoServiceProvider sCrypt = new System.Security.Cryptography.DESCryptoServiceProvider();
         sCrypt.Key = new byte[8] { 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08 };//设置密钥
         sCrypt.IV = sCrypt.Key;//设置初始化向量
-        System.Security.Cryptography.ICryptoTransform dCrpt = sCrypt.CreateEncryptor();
+        System.Security.Cryptography.ICryptoTransform encryptor = sCrypt.CreateEncryptor();
         System.IO.MemoryStream Ms = new System.IO.MemoryStream();
-        System.Security.Cryptography.CryptoStream Cs = new System.Security.Cryptography.CryptoStream(Ms, dCrpt, System.Security.Cryptography.CryptoStreamMode.Write);
+        System.Security.Cryptography.CryptoStream Cs = new System.Security.Cryptography.CryptoStream(Ms, encryptor, System.Security.Cryptography.CryptoStreamMode.Write);
         // ASCII encoding turns any non-ASCII character in the JSON into '?', so level and pref
         // data must stay ASCII.
         byte[] data = System.Text.Encoding.ASCII.GetBytes(oriStr);
@@ -365,10 +365,10 @@ public class Data : MonoBehaviour
         System.Security.Cryptography.DESCryptoServiceProvider desc = new System.Security.Cryptography.DESCryptoServiceProvider();
         desc.Key = new byte[8] { 0x01, 0x02, 0x03, 0x04, 0x05, 0x06, 0x07, 0x08 };//设置密钥
         desc.IV = desc.Key;//设置初始化向量
-        System.Security.Cryptography.ICryptoTransform it = desc.CreateDecryptor();
+        System.Security.Cryptography.ICryptoTransform decryptor = desc.CreateDecryptor();
         byte[] oData = System.Convert.FromBase64String(encodeStr);
         System.IO.MemoryStream Ms = new System.IO.MemoryStream();
-        System.Security.Cryptography.CryptoStream Cs = new System.Security.Cryptography.CryptoStream(Ms, it, System.Security.Cryptography.CryptoStreamMode.Write);
+        System.Security.Cryptography.CryptoStream Cs = new System.Security.Cryptography.CryptoStream(Ms, decryptor, System.Security.Cryptography.CryptoStreamMode.Write);
         Cs.Write(oData, 0, oData.Length);
         Cs.FlushFinalBlock();
         return System.Text.Encoding.ASCII.GetString(Ms.ToArray());
