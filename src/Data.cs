@@ -385,7 +385,7 @@ public class Data : MonoBehaviour
     /// </summary>
     public static bool fillPower()
     {
-        preference.power = 30;
+        preference.power = MagicElim.maxPower;
         return true;
     }
 
@@ -395,9 +395,9 @@ public class Data : MonoBehaviour
     /// </summary>
     public static bool setPower(int count)
     {
-        if (preference.power + count > 30)
+        if (preference.power + count > MagicElim.maxPower)
         {
-            preference.power = 30;
+            preference.power = MagicElim.maxPower;
         }
         else if (preference.power + count < 0)
         {
