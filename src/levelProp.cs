@@ -387,14 +387,12 @@ public class levelProp : MonoBehaviour
 		levelPropDict.Add( 37, EPropType.PT_Bomb );
 
 
-		Dictionary<int, EPropType> dict = levelPropDict;
-
 		//--------------------
 		{
 			// Stage numbers are zero-based and these keys are one-based. A prop is free only on
 			// the one stage mapped to it, so each stage gives at most one free type.
-			if ( dict.ContainsKey( MagicElim.curStageNumber+1 ) &&
-				 dict[ MagicElim.curStageNumber+1 ] == type )
+			if ( levelPropDict.ContainsKey( MagicElim.curStageNumber+1 ) &&
+				 levelPropDict[ MagicElim.curStageNumber+1 ] == type )
 			{
 				return true;
 			}
