@@ -216,11 +216,11 @@ public class level : MonoBehaviour
 				break;
 			}
 
-			Vector2 temp = new Vector2( 
+			Vector2 fallPos = new Vector2( 
 				Data.leveldata.fallPosition[i], 
 				Data.leveldata.fallPosition[ i+1 ] );
 
-			fallPosition.Add( temp );
+			fallPosition.Add( fallPos );
 		}
 
 		//--------------------
@@ -243,10 +243,10 @@ public class level : MonoBehaviour
 				for ( int j=0; j < width; j++ )
 				{
 					// The level file stores rows top row first, while row 0 here is the bottom, so
-					// the source row is flipped. With height 9 and width 9, i=0 reads ii=8,
+					// the source row is flipped. With height 9 and width 9, i=0 reads srcRow=8,
 					// indices 72 to 80.
-					int ii = (height - 1) - i;
-					initMatrix[i].Add( Data.leveldata.initMatrix[ii*width+j] );
+					int srcRow = (height - 1) - i;
+					initMatrix[i].Add( Data.leveldata.initMatrix[srcRow*width+j] );
 				}
 			}
 		}
@@ -292,8 +292,8 @@ public class level : MonoBehaviour
 				baseMatrix.Add( new List<int>() );
 				for ( int j=0; j < width; j++ )
 				{
-					int ii = (height - 1) - i;
-					baseMatrix[i].Add( Data.leveldata.baseMatrix[ii*width+j] );
+					int srcRow = (height - 1) - i;
+					baseMatrix[i].Add( Data.leveldata.baseMatrix[srcRow*width+j] );
 				}
 			}
 		}
@@ -318,8 +318,8 @@ public class level : MonoBehaviour
 				upMatrix.Add( new List<int>() );
 				for ( int j=0; j < width; j++ )
 				{
-					int ii = (height - 1) - i;
-					upMatrix[i].Add( Data.leveldata.upMatrix[ii*width+j] );
+					int srcRow = (height - 1) - i;
+					upMatrix[i].Add( Data.leveldata.upMatrix[srcRow*width+j] );
 				}
 			}
 		}
@@ -460,10 +460,10 @@ public class level : MonoBehaviour
 		bGameOver = true;
 
 		//--------------------
-		UnityStandardAssets.ImageEffects.Blur bs = Camera.main.GetComponent<UnityStandardAssets.ImageEffects.Blur>();
-		if ( null != bs )
+		UnityStandardAssets.ImageEffects.Blur blur = Camera.main.GetComponent<UnityStandardAssets.ImageEffects.Blur>();
+		if ( null != blur )
 		{
-			bs.enabled = true;
+			blur.enabled = true;
 		}
 
 		gameEndDlg_Lose.SetActive( true );
@@ -478,10 +478,10 @@ public class level : MonoBehaviour
 		bGameOver = true;
 
 		//--------------------
-		UnityStandardAssets.ImageEffects.Blur bs = Camera.main.GetComponent<UnityStandardAssets.ImageEffects.Blur>();
-		if ( null != bs )
+		UnityStandardAssets.ImageEffects.Blur blur = Camera.main.GetComponent<UnityStandardAssets.ImageEffects.Blur>();
+		if ( null != blur )
 		{
-			bs.enabled = true;
+			blur.enabled = true;
 		}
 
 		gameEndDlg_Win.SetActive( true );
@@ -560,9 +560,9 @@ public class level : MonoBehaviour
 	}
 
 	//--------------------
-	public void addScore( int x )
+	public void addScore( int points )
 	{
-		_score += x;
+		_score += points;
 	}
 	//-------------------------------------------------------------------------------
 }
