@@ -211,7 +211,7 @@ public class MagicElim : MonoBehaviour
     /// </summary>
     public static bool movetoDest(ref GameObject obj, Vector2 pos, float speed)
     {
-        bool xb = true, yb = true;
+        bool bMovingX = true, bMovingY = true;
         Vector3 curPos = obj.transform.localPosition;
         float xdelta = pos.x - curPos.x;
         float ydelta = pos.y - curPos.y;
@@ -227,7 +227,7 @@ public class MagicElim : MonoBehaviour
         else
         {
             newPos.x = pos.x;
-            xb = false;
+            bMovingX = false;
         }
 
         if (ydelta > speed)
@@ -241,11 +241,11 @@ public class MagicElim : MonoBehaviour
         else
         {
             newPos.y = pos.y;
-            yb = false;
+            bMovingY = false;
         }
 
         obj.transform.localPosition = newPos;
-        return xb || yb;
+        return bMovingX || bMovingY;
     }
 
     /// <summary>
