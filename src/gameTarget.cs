@@ -37,8 +37,8 @@ List<GameObject> itemObjs = new List<GameObject>();
             // Items are laid out left to right from -160, 110 apart, not centred.
             obj.transform.localPosition = new Vector2(i * 110.0f - 160.0f, 30.0f);
             obj.transform.localScale = new Vector3(1, 1, 1);
-            int type = index_data2spr[levelSc.target[i].targetindex];
-            obj.GetComponent<UnityEngine.UI.Image>().sprite = itemSprs[type];
+            int sprIndex = index_data2spr[levelSc.target[i].targetindex];
+            obj.GetComponent<UnityEngine.UI.Image>().sprite = itemSprs[sprIndex];
             obj.GetComponentInChildren<UnityEngine.UI.Text>().text = "x" + levelSc.target[i].number.ToString();
 
             itemObjs.Add(obj);

@@ -36,8 +36,8 @@ public class gamestartTarget : MonoBehaviour
             {
                 obj.transform.localPosition = new Vector2((i - n / 2) * 2.0f + 0.0f, -0.5f);
             }
-            int type = index_data2spr[levelSc.target[i].targetindex];
-            obj.GetComponent<SpriteRenderer>().sprite = itemSprs[type];
+            int sprIndex = index_data2spr[levelSc.target[i].targetindex];
+            obj.GetComponent<SpriteRenderer>().sprite = itemSprs[sprIndex];
         }
     }
 
