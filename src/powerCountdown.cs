@@ -6,12 +6,12 @@ public class powerCountdown : MonoBehaviour
 {
 	private void Start()
 	{
-		// At 100 ns per tick, num2 is six minutes; integer division keeps whole intervals, so 15
+		// At 100 ns per tick, ticksPerPower is six minutes; integer division keeps whole intervals, so 15
 		// minutes away gives 2.
-		long num = DateTime.Now.Ticks - Data.preference.powerTick;
-		long num2 = 3600000000L;
-		float num3 = (float)(num / num2);
-		Data.setPower((int)num3);
+		long elapsedTicks = DateTime.Now.Ticks - Data.preference.powerTick;
+		long ticksPerPower = 3600000000L;
+		float intervals = (float)(elapsedTicks / ticksPerPower);
+		Data.setPower((int)intervals);
 		this.powerObj.GetComponent<select_power>().setPower();
 		if (Data.getPower() == 30)
 		{
@@ -21,7 +21,7 @@ public class powerCountdown : MonoBehaviour
 		}
 		this.bMax = false;
 		// Seconds already spent in the current interval: 15 minutes away leaves 180.
-		this.countdown = (float)(num - num2 * (long)num3) / 1E+07f;
+		this.countdown = (float)(elapsedTicks - ticksPerPower * (long)intervals) / 1E+07f;
 	}
 
 	private void Update()
@@ -51,19 +51,19 @@ public class powerCountdown : MonoBehaviour
 			}
 		}
 		// Seconds left, without zero padding: 65 shows "1:5".
-		int num = (int)(360f - this.countdown);
-		int num2 = num / 60;
-		int num3 = num % 60;
-		string text = string.Empty;
+		int secondsLeft = (int)(360f - this.countdown);
+		int minutes = secondsLeft / 60;
+		int seconds = secondsLeft % 60;
+		string countdownStr = string.Empty;
 		if ((int)MagicElim.language == 0)
 		{
-			text = num2.ToString() + ":" + num3.ToString() + "后 +1";
+			countdownStr = minutes.ToString() + ":" + seconds.ToString() + "后 +1";
 		}
 		else
 		{
-			text = "+1 in" + num2.ToString() + ":" + num3.ToString();
+			countdownStr = "+1 in" + minutes.ToString() + ":" + seconds.ToString();
 		}
-		this.countdownText.text = text;
+		this.countdownText.text = countdownStr;
 	}
 
 	public void maxText()
