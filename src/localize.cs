@@ -6,8 +6,8 @@ public class localize : MonoBehaviour
 {
 	private void Start()
 	{
-		// Language 0 keeps the authored assets; any other language swaps in English.
-		if ((int)MagicElim.language == 0)
+		// Chinese keeps the authored assets; any other language swaps in English.
+		if (MagicElim.language == MagicElim.eLanguage.CN)
 		{
 			return;
 		}

@@ -55,7 +55,7 @@ public class powerCountdown : MonoBehaviour
 		int minutes = secondsLeft / 60;
 		int seconds = secondsLeft % 60;
 		string countdownStr = string.Empty;
-		if ((int)MagicElim.language == 0)
+		if (MagicElim.language == MagicElim.eLanguage.CN)
 		{
 			countdownStr = minutes.ToString() + ":" + seconds.ToString() + "后 +1";
 		}
