@@ -27,17 +27,17 @@ public class selectSet : MonoBehaviour {
 		//设置初始状态背景图
 		bool bMusic=Data.getMusic();
 		bool bSound = Data.getSound ();
-		Image img1 = this.musicObj.GetComponent<Image> ();
-		Image img2 = this.soundObj.GetComponent<Image> ();
+		Image musicImg = this.musicObj.GetComponent<Image> ();
+		Image soundImg = this.soundObj.GetComponent<Image> ();
 		if (bMusic) {
-			img1.sprite=this.musicSpr;
+			musicImg.sprite=this.musicSpr;
 		} else {
-			img1.sprite=this.musicSpr_off;
+			musicImg.sprite=this.musicSpr_off;
 		}
 		if (bSound) {
-			img2.sprite=this.soundSpr;
+			soundImg.sprite=this.soundSpr;
 		} else {
-			img2.sprite=this.soundSpr_off;
+			soundImg.sprite=this.soundSpr_off;
 		}
 	}
 	public void Btn_music(){
