@@ -21,7 +21,7 @@ public class select_Gem : MonoBehaviour {
 	}
     private void setGem()
     {
-        int tmp=Data.getGem();
-        GemText.text=tmp.ToString();
+        int gem=Data.getGem();
+        GemText.text=gem.ToString();
     }
 }

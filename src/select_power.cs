@@ -20,8 +20,8 @@ public class select_power : MonoBehaviour {
     /// </summary>
     public void setPower()
     {
-        int tmp = Data.getPower();
+        int power = Data.getPower();
         // For example, energy 12 shows as "12/30"; the 30 is fixed text.
-        powerText.text = tmp.ToString() + "/30";
+        powerText.text = power.ToString() + "/30";
     }
 }
