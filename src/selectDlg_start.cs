@@ -61,7 +61,7 @@ public class selectDlg_start : MonoBehaviour {
 		stageSc = Camera.main.GetComponent<select_stage> ();
 		curtarget = select_stage.targets [curLevel];
 		for (int i = 0; i < curtarget.targetlist.Count; i++) {
-			GameObject ins = GameObject.Instantiate (this.prefab_targetItemObj) as GameObject;
+			GameObject ins = GameObject.Instantiate (this.prefab_targetItemObj);
 			int sprIndex=targetSprsIndexes[curtarget.targetlist[i].index];
 			ins.GetComponent<Image> ().sprite = this.targetSprs [sprIndex];
 			ins.GetComponentInChildren<Text> ().text = curtarget.targetlist [i].number.ToString();
