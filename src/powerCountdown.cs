@@ -13,7 +13,7 @@ public class powerCountdown : MonoBehaviour
 		float intervals = (float)(elapsedTicks / ticksPerPower);
 		Data.setPower((int)intervals);
 		this.powerObj.GetComponent<select_power>().setPower();
-		if (Data.getPower() == 30)
+		if (Data.getPower() == MagicElim.maxPower)
 		{
 			this.bMax = true;
 			this.countdownText.text = "--:--";
@@ -31,19 +31,19 @@ public class powerCountdown : MonoBehaviour
 			return;
 		}
 		// Checked every frame so the timer stops at 30 however power got there.
-		if (Data.getPower() == 30)
+		if (Data.getPower() == MagicElim.maxPower)
 		{
 			this.bMax = true;
 			this.countdownText.text = "--:--";
 			return;
 		}
 		this.countdown += Time.deltaTime;
-		if (this.countdown >= 360f)
+		if (this.countdown >= MagicElim.addPowerTime)
 		{
 			this.countdown = 0f;
 			Data.setPower(1);
 			this.powerObj.GetComponent<select_power>().setPower();
-			if (Data.getPower() == 30)
+			if (Data.getPower() == MagicElim.maxPower)
 			{
 				this.bMax = true;
 				this.countdownText.text = "--:--";
@@ -51,7 +51,7 @@ public class powerCountdown : MonoBehaviour
 			}
 		}
 		// Seconds left, without zero padding: 65 shows "1:5".
-		int secondsLeft = (int)(360f - this.countdown);
+		int secondsLeft = (int)(MagicElim.addPowerTime - this.countdown);
 		int minutes = secondsLeft / 60;
 		int seconds = secondsLeft % 60;
 		string countdownStr = string.Empty;
