@@ -10,7 +10,7 @@ public class jellyAnim : MonoBehaviour
     float stopDeltaX=1.0f;
     float stopDeltaY=1.0f;
     bool bMoveLeft = true;
-    bool bMoveUp = true;
+    bool bMoveDown = true;
 
     bool bFalldownDown = true;
     float falllength = 0.2f;
@@ -91,16 +91,16 @@ public class jellyAnim : MonoBehaviour
 
     private void stopVerDelta()
     {
-        if (bMoveUp)
+        if (bMoveDown)
         {
             Vector3 pos0 = transform.localPosition;
             pos0.y -= stopDeltaY;
             transform.localPosition = pos0;
 
-            // Here bMoveUp means the piece currently travels downward first.
+            // Here bMoveDown means the piece currently travels downward first.
             if (pos0.y < -movelength)
             {
-                bMoveUp = false;
+                bMoveDown = false;
             }
         }
         else
@@ -111,7 +111,7 @@ public class jellyAnim : MonoBehaviour
 
             if (pos0.y > movelength)
             {
-                bMoveUp = true;
+                bMoveDown = true;
                 stopmoveCount++;
             }
         }

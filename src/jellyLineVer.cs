@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class jellyLineVer : MonoBehaviour {
     float movelength = 0.15f;
-    bool bMoveUp = true;
+    bool bMoveDown = true;
     float movedeltaY = 1.0f;
 
     // Use this for initialization
@@ -22,7 +22,7 @@ public class jellyLineVer : MonoBehaviour {
 
     private void moveDelta()
     {
-        if (bMoveUp)
+        if (bMoveDown)
         {
             Vector3 pos0 = transform.localPosition;
             pos0.y -= movedeltaY;
@@ -30,7 +30,7 @@ public class jellyLineVer : MonoBehaviour {
 
             if (pos0.y < -movelength)
             {
-                bMoveUp = false;
+                bMoveDown = false;
             }
         }
         else
@@ -41,7 +41,7 @@ public class jellyLineVer : MonoBehaviour {
 
             if (pos0.y > movelength)
             {
-                bMoveUp = true;
+                bMoveDown = true;
             }
         }
     }
