@@ -802,13 +802,13 @@ public partial class cube : MonoBehaviour {
 		return false;
 	}
 	bool isJellyCrackerIndex(int index){
-		if(jellyLineCrackerIndexes.Contains(index)){
+		if(jellyCrackerIndexes.Contains(index)){
 			return true;
 		}
 		return false;
 	}
 	bool isJellyCrossIndex(int index){
-		if (jellyLineCrossIndexes.Contains(index)) {
+		if (jellyCrossIndexes.Contains(index)) {
 			return true;
 		}
 		return false;

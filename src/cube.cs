@@ -607,8 +607,8 @@ public partial class cube : MonoBehaviour {
 	
 	private List<int> jellyLineHorIndexes;
 	private List<int> jellyLineVerIndexes;
-	private List<int> jellyLineCrackerIndexes;
-	private List<int> jellyLineCrossIndexes;
+	private List<int> jellyCrackerIndexes;
+	private List<int> jellyCrossIndexes;
 	
 	private List<string> propJellyNames;
 
@@ -649,7 +649,7 @@ public partial class cube : MonoBehaviour {
 
 	private List<string> jellyPieceNames;
 
-	private Dictionary<int,int>  trans2indexList;
+	private Dictionary<int,int>  trans2index;
 
 	private List<string>  elimEle_jellyDestroy;
 	

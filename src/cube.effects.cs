@@ -752,7 +752,7 @@ public partial class cube : MonoBehaviour
         return mainIndex;
     }
 
-    private eElimPropType gePropType(int index)
+    private eElimPropType getPropType(int index)
     {
         if (isJellyLineIndex_hor(index))
         {

@@ -707,9 +707,9 @@ public partial class cube : MonoBehaviour
         if (MagicElim.jellyName2Index.ContainsKey(curobj.name) == false)
             return;
         var curEleIndex = MagicElim.jellyName2Index[curobj.name];
-        if (trans2indexList.ContainsKey(curEleIndex) == false)
+        if (trans2index.ContainsKey(curEleIndex) == false)
             return;
-        var toIndex = trans2indexList[curEleIndex];
+        var toIndex = trans2index[curEleIndex];
         if (btest == true)
         {
             transformObj_manual(row, col, toIndex, false);
@@ -790,9 +790,9 @@ public partial class cube : MonoBehaviour
         if (MagicElim.jellyName2Index.ContainsKey(curobj.name) == false)
             return;
         var curEleIndex = MagicElim.jellyName2Index[curobj.name];
-        if (trans2indexList.ContainsKey(curEleIndex) == false)
+        if (trans2index.ContainsKey(curEleIndex) == false)
             return;
-        var toIndex = trans2indexList[curEleIndex];
+        var toIndex = trans2index[curEleIndex];
         Destroy(curobj);
         makebase_fix(row, col, toIndex);
     }
@@ -804,9 +804,9 @@ public partial class cube : MonoBehaviour
         if (MagicElim.jellyName2Index.ContainsKey(curobj.name) == false)
             return;
         var curEleIndex = MagicElim.jellyName2Index[curobj.name];
-        if (trans2indexList.ContainsKey(curEleIndex) == false)
+        if (trans2index.ContainsKey(curEleIndex) == false)
             return;
-        var toIndex = trans2indexList[curEleIndex];
+        var toIndex = trans2index[curEleIndex];
         if (btest == true)
         {
             Destroy(curobj);

@@ -261,7 +261,7 @@ public partial class cube : MonoBehaviour
 			this.constI_jellyLineVer_purred,
 			this.constI_jellyLineVer_red
 		};
-		this.jellyLineCrackerIndexes = new List<int>
+		this.jellyCrackerIndexes = new List<int>
 		{
 			cube.constI_jellyCracker_green,
 			this.constI_jellyCracker_blue,
@@ -273,7 +273,7 @@ public partial class cube : MonoBehaviour
 			this.constI_jellyCracker_red
 		};
 		// Cross-jelly codes, in the same colour order as the lists above.
-		this.jellyLineCrossIndexes = new List<int>
+		this.jellyCrossIndexes = new List<int>
 		{
 			this.constI_jellyCross_green,
 			this.constI_jellyCross_blue,
@@ -1074,7 +1074,7 @@ public partial class cube : MonoBehaviour
 			this.constStr_ele_samecolor3
 		};
 		// Lightning names in the normalJellyNames colour order. Each one appears in
-		// lightningStopEleNames at the same index, which is also the pairing trans2indexList uses.
+		// lightningStopEleNames at the same index, which is also the pairing trans2index uses.
 		this.lightningEleNames = new List<string>
 		{
 			this.constStr_ele_lightning_green,
@@ -1115,7 +1115,7 @@ public partial class cube : MonoBehaviour
 		// 1; cloud3 to 2 to 1; and each moving lightning to its _stop form. Final stages such as
 		// -4, baseEle1, flower, stickSweet1 and cloud1 have no key here, so a lookup on them must
 		// allow the key to be missing.
-		this.trans2indexList = new Dictionary<int, int>
+		this.trans2index = new Dictionary<int, int>
 		{
 			{
 				this.constI_jellyChain_green,
@@ -1383,7 +1383,7 @@ public partial class cube : MonoBehaviour
 		};
 		// Level goals keyed by the same codes as the level data: 0 is the rainbow jelly, 1..8 are
 		// the colours in list order, and the rest are obstacle codes. Each obstacle key is the
-		// last stage in trans2indexList, so only the final stage's name counts toward its goal.
+		// last stage in trans2index, so only the final stage's name counts toward its goal.
 		this.targetNameGroups = new Dictionary<int, List<string>>
 		{
 			{
