@@ -859,7 +859,7 @@ public partial class cube : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Spends leftover moves, up to score_basic of them, on random plain pieces, one move per
+	/// Spends leftover moves, up to 10 of them, on random plain pieces, one move per
 	/// piece. It then starts the particle flight, the transform after 0.5 s and the elimination
 	/// after 1.2 s. It returns false when no moves or no plain pieces remain.
 	/// </summary>
@@ -882,7 +882,7 @@ public partial class cube : MonoBehaviour {
 			return false;
 		}
 		
-		for (int i=0; (levelsc.leftStep>0 && i<score_basic && randomlist.Count>0); i++) {
+		for (int i=0; (levelsc.leftStep>0 && i<10 && randomlist.Count>0); i++) {
 
 			// Stops when the plain pieces run out; the moves left are spent in the next round.
 			int rand = UnityEngine.Random.Range (0, randomlist.Count);

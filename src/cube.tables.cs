@@ -27,8 +27,7 @@ public partial class cube : MonoBehaviour
 		this.canjellylist = new List<sCanJellyItem>();
 		this.samecolorJellylist = new List<sSameColorJellyItem>();
 		this.lightningElelist = new List<sLightningEleItem>();
-		// Starts deltaCount at the same maximum as the jelly effect, so it begins full.
-		this.deltaCount = this.constI_jellyEffect_Max;
+		this.deltaCount = 200;
 		// Tiles are drawn at 55% of their size in x and y. z stays 1 so depth is not scaled.
 		this.cubeScale = new Vector3(0.55f, 0.55f, 1f);
 		// Work lists for one round of elimination. They start empty, and each round of matching
@@ -147,7 +146,7 @@ public partial class cube : MonoBehaviour
 			},
 			{
 				this.constI_ele_stickSweet2,
-				this.score_basic
+				10
 			},
 			{
 				this.constI_ele_stickSweet3,
@@ -1738,7 +1737,7 @@ public partial class cube : MonoBehaviour
 			},
 			{
 				cube.eElimType.ET_CROSS_33,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				cube.eElimType.ET_CROSS_34,
@@ -1819,11 +1818,11 @@ public partial class cube : MonoBehaviour
 			},
 			{
 				cube.eElimPropType.EP_LINE_HOR,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				cube.eElimPropType.EP_LINE_VER,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				cube.eElimPropType.EP_CROSS,
@@ -1871,35 +1870,35 @@ public partial class cube : MonoBehaviour
 		{
 			{
 				this.constStr_jellyChain_green,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_blue,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_yellow,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_pink,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_cyan,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_orange,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_purred,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_red,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_jellyChain_tight_green,
@@ -1975,7 +1974,7 @@ public partial class cube : MonoBehaviour
 			},
 			{
 				this.constStr_ele_ice_large,
-				this.constI_jellyEffect_Max
+				200
 			},
 			{
 				this.constStr_ele_flower,
