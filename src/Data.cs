@@ -182,7 +182,7 @@ public class Data : MonoBehaviour
     /// </summary>
     private static void initPref()
     {
-        preference.power = 30;
+        preference.power = MagicElim.maxPower;
         preference.gem = 0;
 
         preference.prop_swap = 0;
@@ -213,7 +213,7 @@ public class Data : MonoBehaviour
     /// </summary>
     private static void changePref()
     {
-        preference.power = 30;
+        preference.power = MagicElim.maxPower;
         preference.gem = 0;
 
         preference.prop_swap = 0;

@@ -197,7 +197,7 @@ public class MagicElim : MonoBehaviour
         {8,"jelly_red(Clone)"},
     };
     /// <summary>
-    /// Seconds per power point and the cap. Data hard-codes the same 30 separately.
+    /// Seconds per power point and the cap.
     /// </summary>
     public const float addPowerTime = 360.0f;
     public const int maxPower = 30;
