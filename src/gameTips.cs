@@ -15,7 +15,7 @@ public class gameTips : MonoBehaviour {
 	public	void show(){
 		// Keys are looked up as curStageNumber + 1, values index tipObjs. For example,
 		// curStageNumber 20 → key 21 → tipObjs[2], so tipObjs needs 13 entries.
-		Dictionary <int, int> prepairedList = new Dictionary<int, int>(){
+		Dictionary <int, int> tipOfLevel = new Dictionary<int, int>(){
 			// BANNER界面1，2
 			{1,0},
 			{2,1},
@@ -37,9 +37,9 @@ public class gameTips : MonoBehaviour {
 			// HEART界面 107
 			{107,12}
 		};
-		if (prepairedList.ContainsKey (MagicElim.curStageNumber + 1)) {
+		if (tipOfLevel.ContainsKey (MagicElim.curStageNumber + 1)) {
 			gameObject.SetActive (true);
-			int tipNumber = prepairedList [MagicElim.curStageNumber + 1];
+			int tipNumber = tipOfLevel [MagicElim.curStageNumber + 1];
 			tipObjs [tipNumber].SetActive (true);
 		} else {
 			// Levels without a tip destroy this object.

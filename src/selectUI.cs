@@ -39,13 +39,13 @@ public class selectUI : MonoBehaviour {
 		Invoke ("showUI", 0.5f);
 	}
 	public void showUI(){
-		StartCoroutine(this.showUIconroute());
+		StartCoroutine(this.showUIcoroutine());
 	}
 	/// <summary>
 	/// Each axis moves 50 per frame and snaps once within 50. For example, 120 away becomes 70,
 	/// then 20, then snaps. Finished panels are removed, so a second run does nothing.
 	/// </summary>
-	private IEnumerator  showUIconroute(){
+	private IEnumerator  showUIcoroutine(){
 		while (this.UIPoss.Count >0) {
 			for (int i = 0; i < this.UIPoss.Count; i++) {
 				CUIPos cuipos=this.UIPoss[i];
