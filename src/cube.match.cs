@@ -179,47 +179,47 @@ public partial class cube : MonoBehaviour
 			{
 				int startrow = rowindex;
 				int endrow = rowindex;
-				int uprow = rowindex - 1;
-				GameObject upLast = jelly;
-				while (uprow >= 0)
+				int belowrow = rowindex - 1;
+				GameObject belowLast = jelly;
+				while (belowrow >= 0)
 				{
-					if (isUpEle(uprow, j))
+					if (isUpEle(belowrow, j))
 					{
 						break;
 					}
-					GameObject upJelly = matrix[uprow][j];
-					if (null == upJelly)
+					GameObject belowJelly = matrix[belowrow][j];
+					if (null == belowJelly)
 					{
 						break;
 					}
-					if (!compareElim(upLast, upJelly))
+					if (!compareElim(belowLast, belowJelly))
 					{
 						break;
 					}
-					startrow = uprow;
-					upLast = upJelly;
-					uprow--;
+					startrow = belowrow;
+					belowLast = belowJelly;
+					belowrow--;
 				}
-				int downrow = rowindex + 1;
-				GameObject downLast = jelly;
-				while (downrow < num_row)
+				int aboverow = rowindex + 1;
+				GameObject aboveLast = jelly;
+				while (aboverow < num_row)
 				{
-					if (isUpEle(downrow, j))
+					if (isUpEle(aboverow, j))
 					{
 						break;
 					}
-					GameObject downJelly = matrix[downrow][j];
-					if (null == downJelly)
+					GameObject aboveJelly = matrix[aboverow][j];
+					if (null == aboveJelly)
 					{
 						break;
 					}
-					if (!compareElim(downLast, downJelly))
+					if (!compareElim(aboveLast, aboveJelly))
 					{
 						break;
 					}
-					endrow = downrow;
-					downLast = downJelly;
-					downrow++;
+					endrow = aboverow;
+					aboveLast = aboveJelly;
+					aboverow++;
 				}
 				int colcount = endrow - startrow + 1;
 				if (colcount >= 3)
@@ -459,7 +459,7 @@ public partial class cube : MonoBehaviour
 			}
 		}
 		int colcount = 1;
-		GameObject above = isUpEle(0, colindex) ? null : matrix[0][colindex];
+		GameObject below = isUpEle(0, colindex) ? null : matrix[0][colindex];
 		for (int l = 1; l < num_row; l++)
 		{
 			if (isUpEle(l, colindex) || matrix[l][colindex] == null)
@@ -470,16 +470,16 @@ public partial class cube : MonoBehaviour
 					calColElim_addcolElim(l, colindex, colcount, ref colElims);
 				}
 				colcount = 1;
-				above = null;
+				below = null;
 				continue;
 			}
 			GameObject jelly = matrix[l][colindex];
 			if (!(jelly == null))
 			{
-				if (compareElim(jelly, above))
+				if (compareElim(jelly, below))
 				{
 					colcount++;
-					above = jelly;
+					below = jelly;
 					continue;
 				}
 				if (colcount >= 2)
@@ -487,7 +487,7 @@ public partial class cube : MonoBehaviour
 					calColElim_addcolElim(l, colindex, colcount, ref colElims);
 				}
 				colcount = 1;
-				above = jelly;
+				below = jelly;
 			}
 		}
 		if (colcount >= 2)
